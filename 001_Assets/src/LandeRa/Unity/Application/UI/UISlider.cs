@@ -1,0 +1,11 @@
+using LandeRa.Unity.UIFramework.UI;
+
+namespace LandeRa.Unity.Application.UI
+{
+	/// <summary>
+	/// Empty subclass; all behaviour comes from UISliderBase.
+	/// </summary>
+	public class UISlider : UISliderBase
+	{
+	}
+}

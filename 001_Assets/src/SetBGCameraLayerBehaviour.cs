@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Must sit on a Camera object; Unity adds one if missing.
+/// </summary>
+[RequireComponent(typeof(Camera))]
+public class SetBGCameraLayerBehaviour : SetBGCameraLayerAbstractBehaviour
+{
+}

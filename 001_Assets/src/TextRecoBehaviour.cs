@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Concrete subclass so Unity can attach this abstract Vuforia behaviour as a component.
+/// </summary>
+public class TextRecoBehaviour : TextRecoAbstractBehaviour
+{
+}
