@@ -1,7 +1,7 @@
 /// <summary>
 /// Contract for anything on the screen that can render itself.
 /// </summary>
-public interface UIElement
+public partial interface UIElement
 {
     void Draw();
 }

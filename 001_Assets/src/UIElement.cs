@@ -1,6 +1,6 @@
 /// <summary>
-/// Marker interface with no members, so Draw cannot be called through it.
+/// The other part of UIElement; its Draw is declared in UIElement.2.cs.
 /// </summary>
-public interface UIElement
+public partial interface UIElement
 {
 }
