@@ -133,27 +133,30 @@ namespace UnityEngine
         {
             get
             {
-                float sx = Mathf.Clamp(2 * (w * x - y * z), -1, 1);
-                float ax = (float)Math.Asin(sx), ay, az;
-                if (Math.Abs(sx) > 0.99999f)
+                double sx = 2.0 * ((double)w * x - (double)y * z), ax, ay, az;
+                double r10 = 2.0 * ((double)x * y + (double)w * z), r11 = 1 - 2.0 * ((double)x * x + (double)z * z);
+                if (Math.Abs(sx) > 0.999999)
                 {
+                    // pitch of +-90: only y -/+ z is known; z is taken as 0
+                    double r01 = 2.0 * ((double)x * y - (double)w * z), r00 = 1 - 2.0 * ((double)y * y + (double)z * z);
+                    ax = Math.Sign(sx) * Math.PI / 2;
+                    ay = Math.Atan2(Math.Sign(sx) * r01, r00);
                     az = 0;
-                    float r01 = 2 * (x * y - w * z), r00 = 1 - 2 * (y * y + z * z);
-                    ay = sx > 0 ? (float)Math.Atan2(r01, r00) : (float)Math.Atan2(-r01, r00);
                 }
                 else
                 {
-                    ay = (float)Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
-                    az = (float)Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
+                    ax = Math.Atan2(sx, Math.Sqrt(r10 * r10 + r11 * r11));
+                    ay = Math.Atan2(2.0 * ((double)x * z + (double)w * y), 1 - 2.0 * ((double)x * x + (double)y * y));
+                    az = Math.Atan2(r10, r11);
                 }
-                return new Vector3(Wrap(ax * Mathf.Rad2Deg), Wrap(ay * Mathf.Rad2Deg), Wrap(az * Mathf.Rad2Deg));
+                return new Vector3(Wrap(ax), Wrap(ay), Wrap(az));
             }
             set { this = Euler(value); }
         }
 
-        private static float Wrap(float angle)
+        private static float Wrap(double radians)
         {
-            angle %= 360f;
+            float angle = (float)(radians * 180 / Math.PI % 360);
             return angle < 0 ? angle + 360f : angle;
         }
 
