@@ -33,15 +33,12 @@ namespace UnityEngine
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-        public Component[] GetComponents(Type type) { return gameObject.GetComponents(type); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
 
         public Renderer renderer { get { return gameObject.renderer; } }
         public Collider collider { get { return gameObject.collider; } }
         public AudioSource audio { get { return gameObject.audio; } }
-        public Camera camera { get { return gameObject.camera; } }
     }
 
     /// <summary>Component that can be enabled and disabled.</summary>
@@ -82,16 +79,6 @@ namespace UnityEngine
             }
             return Host.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
         }
-
-        public void StopCoroutine(string methodName)
-        {
-            Host.StopCoroutines(this, methodName);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Host.StopCoroutines(this, null);
-        }
     }
 
     /// <summary>Adds the named components before the one that carries this attribute.</summary>
@@ -99,12 +86,8 @@ namespace UnityEngine
     public sealed class RequireComponent : Attribute
     {
         public Type m_Type0;
-        public Type m_Type1;
-        public Type m_Type2;
 
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this(requiredComponent, requiredComponent2) { m_Type2 = requiredComponent3; }
     }
 
     public class YieldInstruction
@@ -118,7 +101,6 @@ namespace UnityEngine
         internal IEnumerator routine;
         internal string method;
         internal object wait;
-        internal float resumeTime;
         internal int frame;
         internal bool done;
     }
@@ -126,13 +108,5 @@ namespace UnityEngine
     /// <summary>Resumes the coroutine at the end of the frame, after OnGUI.</summary>
     public sealed class WaitForEndOfFrame : YieldInstruction
     {
-    }
-
-    /// <summary>Resumes the coroutine once Time.time has moved on by the seconds.</summary>
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal readonly float seconds;
-
-        public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 }

@@ -315,21 +315,6 @@ namespace UnityEngine
             return c;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, string method)
-        {
-            Predicate<Coroutine> match = c => ReferenceEquals(c.owner, owner) && (method == null || c.method == method);
-            foreach (Coroutine c in _waiting.FindAll(match))
-            {
-                c.done = true;
-            }
-            foreach (Coroutine c in _endOfFrame.FindAll(match))
-            {
-                c.done = true;
-            }
-            _waiting.RemoveAll(match);
-            _endOfFrame.RemoveAll(match);
-        }
-
         private static void Step(Coroutine c)
         {
             bool more = false;
@@ -351,11 +336,6 @@ namespace UnityEngine
             }
             c.wait = c.routine.Current;
             c.frame = Time.frameCount;
-            var seconds = c.wait as WaitForSeconds;
-            if (seconds != null)
-            {
-                c.resumeTime = Time.time + seconds.seconds;
-            }
             (c.wait is WaitForEndOfFrame ? _endOfFrame : _waiting).Add(c);
         }
 
@@ -376,11 +356,9 @@ namespace UnityEngine
         {
             var www = c.wait as WWW;
             var other = c.wait as Coroutine;
-            var seconds = c.wait as WaitForSeconds;
             return (endOfFrame || c.frame < Time.frameCount)
                 && (www == null || www.isDone)
-                && (other == null || other.done)
-                && (seconds == null || Time.time >= c.resumeTime);
+                && (other == null || other.done);
         }
 
         #endregion

@@ -20,7 +20,6 @@ namespace UnityEngine
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     /// <summary>Pointer and touch state of the current frame.</summary>
@@ -74,7 +73,7 @@ namespace UnityEngine
         {
             _multi = false;
             _touches.Clear();
-            _touches.Add(new Touch { fingerId = 0, position = pos, deltaPosition = delta, phase = phase, tapCount = 1 });
+            _touches.Add(new Touch { fingerId = 0, position = pos, deltaPosition = delta, phase = phase });
         }
 
         internal static void SetTouches(Touch[] touches)
@@ -95,7 +94,7 @@ namespace UnityEngine
                 _touches.Clear();
                 if (t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled)
                 {
-                    _touches.Add(new Touch { fingerId = 0, position = t.position, phase = TouchPhase.Stationary, tapCount = 1 });
+                    _touches.Add(new Touch { fingerId = 0, position = t.position, phase = TouchPhase.Stationary });
                 }
             }
         }

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
-using System.Text;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -26,13 +25,8 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
         IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13
+        Android = 11
     }
 
     /// <summary>Application paths and platform, set by the host.</summary>
@@ -71,11 +65,6 @@ namespace UnityEngine
         public static Object Load(string path)
         {
             return Load(path, typeof(Object));
-        }
-
-        public static T Load<T>(string path) where T : Object
-        {
-            return (T)Load(path, typeof(T));
         }
 
         /// <summary>
@@ -203,7 +192,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             _task = Task.Run(() => Fetch(url));
         }
 
@@ -220,11 +208,9 @@ namespace UnityEngine
             }
         }
 
-        public string url { get; private set; }
         public bool isDone { get { return _task.IsCompleted; } }
         public string error { get { return _task.IsFaulted ? _task.Exception.GetBaseException().Message : null; } }
         public byte[] bytes { get { return isDone && !_task.IsFaulted ? _task.Result : new byte[0]; } }
-        public string text { get { return Encoding.UTF8.GetString(bytes); } }
     }
 
     /// <summary>One GUI element drawn in an OnGUI.</summary>

@@ -51,11 +51,6 @@ namespace UnityEngine
             Host.QueueDestroy(obj);
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            Host.DestroyNow(obj);
-        }
-
         #endregion
 
         #region Find
@@ -89,17 +84,6 @@ namespace UnityEngine
             return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
         }
 
-        public static Object FindObjectOfType(Type type)
-        {
-            Object[] all = FindObjectsOfType(type);
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return (T)FindObjectOfType(typeof(T));
-        }
-
         #endregion
 
         #region Instantiate
@@ -116,27 +100,16 @@ namespace UnityEngine
             return clone;
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Instantiate((Object)original);
-        }
-
         /// <summary>
-        /// Clones a GameObject tree (or the tree of a component's GameObject) into the scene, with
-        /// references inside the tree pointing at the clones; other objects are copied memberwise.
+        /// Clones a GameObject tree (or a component's) into the scene: components copied memberwise,
+        /// references inside the tree pointing at the clones, delegates dropped, Awake run.
         /// </summary>
         public static Object Instantiate(Object original)
         {
-            if (!Alive(original))
-            {
-                throw new ArgumentException("The Object you want to instantiate is null.");
-            }
             GameObject source = original is GameObject ? (GameObject)original : original is Component ? ((Component)original).gameObject : null;
-            if (source == null)
+            if (!Alive(source))
             {
-                Object copy = (Object)original.MemberwiseClone();
-                copy.name = original.name + "(Clone)";
-                return copy;
+                throw new ArgumentException("The Object to instantiate is null or not a GameObject/Component.");
             }
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             var made = new List<Component>();
@@ -165,7 +138,6 @@ namespace UnityEngine
         {
             var go = new GameObject(source.name);
             go.tag = source.tag;
-            go.layer = source.layer;
             go.activeSelfField = source.activeSelf;
             map[source] = go;
             map[source.transform] = go.transform;

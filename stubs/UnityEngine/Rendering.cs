@@ -62,11 +62,6 @@ namespace UnityEngine
                 Instance();
                 return (Material[])_materials.Clone();
             }
-            set
-            {
-                sharedMaterials = value;
-                _instanced = true;
-            }
         }
 
         private void Instance()
@@ -120,11 +115,6 @@ namespace UnityEngine
     {
         private Vector3[] _positions = new Vector3[2];
 
-        public void SetVertexCount(int count)
-        {
-            Array.Resize(ref _positions, count);
-        }
-
         public void SetPosition(int index, Vector3 position)
         {
             _positions[index] = position;
@@ -155,17 +145,9 @@ namespace UnityEngine
         }
 
         public Vector3[] vertices { get { return (Vector3[])_vertices.Clone(); } set { _vertices = (Vector3[])value.Clone(); } }
-        public Vector3[] normals { get { return (Vector3[])_normals.Clone(); } set { _normals = (Vector3[])value.Clone(); } }
+        public Vector3[] normals { get { return (Vector3[])_normals.Clone(); } }
         public int[] triangles { get { return (int[])_triangles.Clone(); } set { _triangles = (int[])value.Clone(); } }
         public Bounds bounds { get; set; }
-
-        public void Clear()
-        {
-            _vertices = new Vector3[0];
-            _normals = new Vector3[0];
-            _triangles = new int[0];
-            bounds = new Bounds();
-        }
 
         /// <summary>
         /// Per-vertex normals: the normalized sum of the faces' cross(b - a, c - a), so a triangle
@@ -207,8 +189,7 @@ namespace UnityEngine
         internal Material(string name)
         {
             this.name = name;
-            mainTextureScale = Vector2.one;
-            color = Color.white;
+            mainTextureScale = new Vector2(1, 1);
         }
 
         public Material(Material source)
@@ -217,24 +198,21 @@ namespace UnityEngine
             mainTexture = source.mainTexture;
             mainTextureScale = source.mainTextureScale;
             mainTextureOffset = source.mainTextureOffset;
-            color = source.color;
         }
 
         public Texture mainTexture { get; set; }
         public Vector2 mainTextureScale { get; set; }
         public Vector2 mainTextureOffset { get; set; }
-        public Color color { get; set; }
     }
 
-    public class Texture : Object
+    public abstract class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
+        public abstract int width { get; }
+        public abstract int height { get; }
     }
 
     public enum TextureFormat
     {
-        Alpha8 = 1,
         RGB24 = 3,
         RGBA32 = 4,
         ARGB32 = 5
@@ -260,8 +238,8 @@ namespace UnityEngine
             isReadable = true;
         }
 
-        public override int width { get { return _width; } set { throw new InvalidOperationException("Texture2D width is read-only."); } }
-        public override int height { get { return _height; } set { throw new InvalidOperationException("Texture2D height is read-only."); } }
+        public override int width { get { return _width; } }
+        public override int height { get { return _height; } }
         public TextureFormat format { get; private set; }
         public bool isReadable { get; private set; }
 
