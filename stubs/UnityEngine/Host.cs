@@ -34,7 +34,10 @@ namespace UnityEngine
 
         internal static void Print(string line, bool error = false)
         {
-            _output.Add(line);
+            lock (_output)
+            {
+                _output.Add(line);
+            }
             (error ? Console.Error : Console.Out).WriteLine(line);
         }
 
