@@ -65,7 +65,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            return Host.StartCoroutine(this, routine, null);
+            return Host.StartCoroutine(this, routine);
         }
 
         /// <summary>Starts the IEnumerator method of that name (any visibility).</summary>
@@ -77,7 +77,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            return Host.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
+            return Host.StartCoroutine(this, (IEnumerator)m.Invoke(this, null));
         }
     }
 
@@ -99,7 +99,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal string method;
         internal object wait;
         internal int frame;
         internal bool done;

@@ -311,9 +311,9 @@ namespace UnityEngine
 
         #region Coroutines
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var c = new Coroutine { owner = owner, routine = routine, method = method };
+            var c = new Coroutine { owner = owner, routine = routine };
             Step(c);
             return c;
         }
@@ -346,7 +346,7 @@ namespace UnityEngine
         {
             foreach (Coroutine c in list.ToArray())
             {
-                if (c.done || !Ready(c, list == _endOfFrame))
+                if (!Ready(c, list == _endOfFrame))
                 {
                     continue;
                 }
