@@ -46,5 +46,13 @@ namespace Assets.Code
 
             BelveRoDirector.ShouldExitApplication = true;
         }
+
+        /// <summary>
+        /// Leaving the app ends it, unless a view that hands over to the phone has said not to.
+        /// </summary>
+        public void OnApplicationPause(bool paused)
+        {
+            if (paused && BelveRoDirector.ShouldExitApplication) Application.Quit();
+        }
     }
 }

@@ -122,8 +122,8 @@ namespace Assets.Code
                 }
             });
 
-            // Setup the navigation back event
-            this._btnBack.OnClick += new Action(() =>
+            // Setup the navigation back event, replacing UINavigation's so one press steps back once
+            this._btnBack.OnClick = new Action(() =>
             {
                 BelveRoDirector.Navigation.PreviousView(null);
             });
@@ -169,6 +169,13 @@ namespace Assets.Code
             }
 
             base.PreviousView(onComplete);
+        }
+        /// <summary>
+        /// Opens the Exit dialog over the current view, with its model.
+        /// </summary>
+        public void ExitApplication()
+        {
+            GoToView(BelveRoNavigation.DIALOG_EXIT_APPLICATION, true, CurrentView.Model);
         }
         protected override string GetViewTitle(IView view)
         {

@@ -4,7 +4,6 @@ namespace Assets.Code
     using BelveRo.ViewModels;
     using LandeRa.Unity.Application.UI;
     using LandeRa.Unity.UIFramework.Core.Base;
-    using LandeRa.Unity.UIFramework.Core.Enum;
     using LandeRa.Unity.UIFramework.UI;
     #endregion
 

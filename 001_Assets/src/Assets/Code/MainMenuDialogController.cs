@@ -5,7 +5,6 @@ namespace Assets.Code
     using UnityEngine;
     using LandeRa.Unity.Application.UI;
     using LandeRa.Unity.UIFramework.Core.Base;
-    using LandeRa.Unity.UIFramework.Core.Enum;
     using LandeRa.Unity.UIFramework.UI;
     using LandeRa.Unity.UIFramework.UI.Interfaces;
     #endregion

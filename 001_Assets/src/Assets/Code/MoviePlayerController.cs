@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.IO;
-using BelveRo.DataAccess.CoreExtensions;
 using BelveRo.Enums;
 using BelveRo.ViewModels;
 using UnityEngine;

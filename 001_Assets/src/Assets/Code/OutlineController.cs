@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Code.Interfaces;
-using BelveRo.DataAccess.CoreExtensions;
 using BelveRo.Enums;
 using BelveRo.ViewModels;
 using UnityEngine;

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using LandeRa.Unity.UIFramework.UI;
-using LandeRa.Unity.UIFramework.Core.NativeAPI.iOS;
 using LandeRa.Unity.UIFramework.Core.NativeAPI;
 using LandeRa.Unity.UIFramework.Core.Base;
 using BelveRo.Enums;

@@ -1,5 +1,4 @@
 using BelveRo.DataAccess;
-using BelveRo.DataAccess.Services;
 using BelveRo.ViewModels;
 using UnityEngine;
 using LandeRa.Unity.UIFramework.Core.NativeAPI;

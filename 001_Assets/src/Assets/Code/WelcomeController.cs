@@ -2,7 +2,6 @@ using System;
 using BelveRo.Enums;
 using BelveRo.ViewModels;
 using UnityEngine;
-using LandeRa.Unity.UIFramework.Core;
 using LandeRa.Unity.UIFramework.UI;
 using LandeRa.Unity.UIFramework.UI.Interfaces;
 using LandeRa.Unity.UIFramework.Core.Interfaces;

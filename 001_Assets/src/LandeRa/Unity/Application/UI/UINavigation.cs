@@ -1,3 +1,4 @@
+using LandeRa.Unity.UIFramework.Core.Base;
 using LandeRa.Unity.UIFramework.UI;
 
 namespace LandeRa.Unity.Application.UI

@@ -1,4 +1,3 @@
-using LandeRa.Unity.UIFramework.Core;
 using LandeRa.Unity.UIFramework.Core.Interfaces;
 using LandeRa.Unity.UIFramework.Core.Base;
 using LandeRa.Unity.UIFramework.UI;

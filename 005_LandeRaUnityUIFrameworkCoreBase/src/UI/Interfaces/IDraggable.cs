@@ -1,0 +1,16 @@
+#region Namespace References
+using UnityEngine;
+#endregion
+
+namespace LandeRa.Unity.UIFramework.UI.Interfaces
+{
+    /// <summary>
+    /// Takes drags; positions are the pointer's world x/y at the object's depth.
+    /// </summary>
+    public interface IDraggable
+    {
+        void StartDrag(Vector2 delta);
+        void Drag(Vector2 delta);
+        void EndDrag(Vector2 delta);
+    }
+}

@@ -1,0 +1,13 @@
+#region Namespace References
+using LandeRa.Unity.UIFramework.Core.Base;
+#endregion
+
+namespace LandeRa.Unity.UIFramework.UI
+{
+    /// <summary>
+    /// Base of UIProgressBar, which adds nothing; nothing calls either, so it has no members.
+    /// </summary>
+    public class UIProgressBarBase : UIBaseObj
+    {
+    }
+}

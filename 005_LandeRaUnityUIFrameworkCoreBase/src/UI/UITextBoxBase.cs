@@ -1,0 +1,9 @@
+namespace LandeRa.Unity.UIFramework.UI
+{
+    /// <summary>
+    /// Base of UITextBox, which adds nothing; nothing calls either, so it has no members.
+    /// </summary>
+    public class UITextBoxBase : UILabelBase
+    {
+    }
+}
