@@ -163,6 +163,7 @@ namespace BelveRo.ViewModels
                                                                                                                                                 else
                                                                                                                                                 {
                                                                                                                                                     File.WriteAllBytes(texturePath + x.Texture, ev.Result);
+                                                                                                                                                    currentProducts.FindAll(y => y.ProductName == productToAdd.ProductName).ForEach(y => productDA.RemoveProduct(y.ProductID));
                                                                                                                                                     productDA.AddProduct(productToAdd.ProductName, productToAdd.ProductTypeID, productToAdd.Texture, productToAdd.Ordinal, productToAdd.ModifiedDate);
                                                                                                                                                 }
 
