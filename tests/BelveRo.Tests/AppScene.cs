@@ -1,0 +1,577 @@
+#region Namespace References
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Assets.Code;
+using LandeRa.Unity.UIFramework.Core.Base;
+using LandeRa.Unity.UIFramework.UI;
+using UnityEngine;
+using UI = LandeRa.Unity.Application.UI;
+#endregion
+
+namespace BelveRo.Tests
+{
+    //=========================================================================//
+    /// <summary>
+    /// The whole app scene on the engine stand-in, as the program's scene holds it: the UI root and
+    /// its camera, the director, the navigation bar, every view and dialog with the children their
+    /// controllers look up by name, the AR camera, the 3D flooring objects and the Waypoint prefab.
+    /// Widgets sit a little nearer the camera than their view, with box colliders, so a tap at a
+    /// widget's screen point hits it.
+    /// </summary>
+    //=========================================================================//
+    public sealed class AppScene : IDisposable
+    {
+        #region Constants
+        /// <summary>
+        /// Views turn local x to world up, local y towards the camera and local z to world left:
+        /// the crossed axes that DirectorBase.RegisterView sizes them for.
+        /// </summary>
+        private static readonly Quaternion VIEW_ROTATION = Quaternion.LookRotation(Vector3.left, Vector3.back);
+        private const float THICKNESS = 0.2f;
+        private const BindingFlags STATIC = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        #endregion
+
+        #region Fields
+        /// <summary>
+        /// Where each built object sits in its view's local space, and the view's layout scale.
+        /// </summary>
+        private readonly Dictionary<Transform, Frame> _frames = new Dictionary<Transform, Frame>();
+        private int _ordinal = 1;
+
+        private sealed class Frame
+        {
+            public Vector3 Position;
+            public Vector3 Scale;
+            public Vector3 Layout;
+        }
+        #endregion
+
+        #region Properties
+        public string DataPath { get; private set; }
+        public Transform Root { get; private set; }
+        public Camera UICamera { get; private set; }
+        public BelveRoDirector Director { get; private set; }
+        public BelveRoNavigation Navigation { get; private set; }
+        public GoogleAnalyticsV3 Analytics { get; private set; }
+        public GameObject WaypointPrefab { get; private set; }
+
+        /// <summary>
+        /// Name of the current view, null before the first one is shown.
+        /// </summary>
+        public string Current
+        {
+            get
+            {
+                return DirectorBase.Navigation == null || DirectorBase.Navigation.CurrentView == null
+                    ? null
+                    : DirectorBase.Navigation.CurrentView.ViewTransformName;
+            }
+        }
+        #endregion
+
+        #region Start and end
+        //=========================================================================//
+        /// <summary>
+        /// Empties the engine and the framework's static state and builds the scene (no frame run).
+        /// </summary>
+        //=========================================================================//
+        public static AppScene Build()
+        {
+            var scene = new AppScene();
+            scene.BuildScene();
+            return scene;
+        }
+        //=========================================================================//
+        /// <summary>
+        /// Builds the scene and runs frames until the splash is the current view.
+        /// </summary>
+        //=========================================================================//
+        public static AppScene Boot()
+        {
+            AppScene scene = Build();
+            if (!Host.RunUntil(() => scene.Current == "viewSplash", 10))
+            {
+                throw new InvalidOperationException("The splash was not shown; current view: " + scene.Current);
+            }
+            return scene;
+        }
+
+        public void Dispose()
+        {
+            Host.Reset();
+            ResetStatics();
+            try
+            {
+                Directory.Delete(DataPath, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Clears what the first commit keeps in statics between runs of the app.
+        /// </summary>
+        private static void ResetStatics()
+        {
+            SetStatic(typeof(DirectorBase), "_hasInit", false);
+            SetStatic(typeof(DirectorBase), "_hasShownFirstView", false);
+            SetStatic(typeof(DirectorBase), "_instance", null);
+            SetStatic(typeof(DirectorBase), "_navigationController", null);
+            SetStatic(typeof(DirectorBase), "IsDatabaseLoaded", false);
+            SetStatic(typeof(CameraController), "_qcarBehaviour", null);
+            SetStatic(typeof(AudioManager), "_audioSources", null);
+            NativeViews.WebView.Close();
+        }
+
+        private static void SetStatic(Type type, string name, object value)
+        {
+            FieldInfo field = type.GetField(name, STATIC);
+            if (field != null)
+            {
+                field.SetValue(null, value);
+            }
+            else
+            {
+                type.GetProperty(name, STATIC).SetValue(null, value);
+            }
+        }
+        #endregion
+
+        #region Helpers for tests
+        public void Frames(int count)
+        {
+            Host.RunFrames(count);
+        }
+
+        /// <summary>
+        /// Opens a view or dialog through the navigation, then runs two frames.
+        /// </summary>
+        public void GoTo(string viewName, object model = null)
+        {
+            Navigation.GoToView(viewName, true, model);
+            Frames(2);
+        }
+
+        /// <summary>
+        /// The object of that name: in the current view first, then in the navigation bar, then
+        /// anywhere in the scene (inactive ones included).
+        /// </summary>
+        public Transform Find(string name)
+        {
+            var places = new List<Transform>();
+            if (DirectorBase.Navigation != null && DirectorBase.Navigation.CurrentView != null)
+            {
+                places.Add(DirectorBase.Navigation.CurrentView.Transform);
+            }
+            places.Add(Navigation.transform);
+            places.Add(Root);
+            foreach (Transform place in places)
+            {
+                foreach (Transform t in place.GetComponentsInChildren<Transform>(true))
+                {
+                    if (t.name == name)
+                    {
+                        return t;
+                    }
+                }
+            }
+            GameObject found = GameObject.Find(name);
+            return found == null ? null : found.transform;
+        }
+
+        public T Get<T>(string name) where T : Component
+        {
+            Transform t = Find(name);
+            return t == null ? null : t.GetComponent<T>();
+        }
+
+        public Vector2 ScreenPoint(Vector3 world)
+        {
+            Vector3 p = UICamera.WorldToScreenPoint(world);
+            return new Vector2(p.x, p.y);
+        }
+
+        public Vector2 ScreenPoint(Transform t)
+        {
+            return ScreenPoint(t.position);
+        }
+
+        public void TapObject(string name)
+        {
+            Transform t = Find(name);
+            if (t == null)
+            {
+                throw new ArgumentException("No object named " + name);
+            }
+            TapObject(t);
+        }
+
+        /// <summary>
+        /// Taps at the object's screen point through the host (press, frame, release, frame).
+        /// </summary>
+        public void TapObject(Transform t)
+        {
+            Host.Tap(ScreenPoint(t));
+        }
+        #endregion
+
+        #region Scene
+        private void BuildScene()
+        {
+            Host.Reset();
+            ResetStatics();
+            DataPath = Path.Combine(Path.GetTempPath(), "BelveRoTests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(DataPath);
+            Application.persistentDataPath = DataPath;
+
+            // Built inactive and woken at the end, so every Awake finds the whole scene in place.
+            var root = new GameObject("UIRoot");
+            root.SetActive(false);
+            Root = root.transform;
+            UICamera = Make("UICamera", Root, false).AddComponent<Camera>();
+            root.AddComponent<UI.UIRoot>();
+
+            Director = Make("Director", Root, false).AddComponent<BelveRoDirector>();
+            Director.DatabaseFile = "BelveRo.db";
+
+            Analytics = new GameObject("GoogleAnalytics").AddComponent<GoogleAnalyticsV3>();
+            var arCamera = new GameObject("ARCamera");
+            arCamera.tag = "MainCamera";
+            arCamera.AddComponent<QCARBehaviour>();
+
+            BuildNavigation();
+            BuildStartViews();
+            BuildOutline();
+            BuildProductFill();
+            BuildSettingsAndMenu();
+            BuildDialogs();
+            Controller<WebViewController>(View("ViewWeb"));
+            Controller<MoviePlayerController>(View("ViewMovie"));
+            BuildWaypointPrefab();
+
+            root.SetActive(true);
+        }
+
+        private void BuildNavigation()
+        {
+            Transform nav = View("Navigation", false, true);
+            GameObject back = Button<UI.UIButton>(nav, "btnBack", -0.35f, 0, 0.1f, 0.04f, 1);
+            Widget(back.transform, "BackgroundImage", -0.35f, 0, 0.1f, 0.04f, 1.2f, false);
+            Button<UI.UIButton>(nav, "btnAndroidMenu", -0.22f, 0, 0.1f, 0.04f, 1);
+            Button<UI.UIButton>(nav, "btnInfoArea", 0.34f, 0, 0.1f, 0.04f, 1);
+            GameObject message = Button<UI.UIButton>(nav, "Message", 0.1f, 0, 0.2f, 0.04f, 1);
+            Label(message.transform, "Text", 0.1f, 0, 1.2f);
+            Widget(nav, "Icon", 0.23f, 0, 0.04f, 0.04f, 1, false).AddComponent<UI.UIPane>();
+            Label(nav, "Title", -0.06f, 0, 1);
+            Navigation = Controller<BelveRoNavigation>(nav);
+            Navigation.googleAnalytics = Analytics;
+        }
+
+        private void BuildStartViews()
+        {
+            Transform splash = View("viewSplash");
+            Label(splash, "DownloadMessage", 0, -0.5f, 1);
+            Controller<SplashController>(splash, true);
+
+            Transform welcome = View("ViewWelcome");
+            Button<UI.UIButton>(welcome, "btnLetsGetStart", 0, -0.4f, 0.5f, 0.12f, 1);
+            Controller<WelcomeController>(welcome);
+
+            Transform camera = View("ViewCamera");
+            GameObject take = Button<UI.UIButton>(camera, "btnTakePicture", 0, 0.05f, 0.8f, 1.2f, 0.5f);
+            Widget(take.transform, "TakenPictureBuffer", 0, 0.05f, 0.8f, 1.2f, 0.5f, false);
+            Label(camera, "Message", 0, 0.55f, 1.6f);
+            Widget(camera, "BottomBar", 0, -0.62f, 0.82f, 0.16f, 1.2f, false).AddComponent<UI.UIPane>();
+            Button<UI.UIButton>(camera, "btnRedo", -0.2f, -0.62f, 0.25f, 0.1f, 1.6f);
+            Button<UI.UIButton>(camera, "btnContinue", 0.2f, -0.62f, 0.25f, 0.1f, 1.6f);
+            Controller<CameraController>(camera);
+        }
+
+        private void BuildOutline()
+        {
+            Transform outline = View("ViewOutline", true);
+            Widget(outline, "TakenPictureBuffer", 0, 0, 0.82f, 1.42f, 0.1f, false);
+            Widget(outline, "BottomBar", 0, -0.62f, 0.82f, 0.16f, 0.8f, false).AddComponent<UI.UIPane>();
+            Button<UI.UIToggleButton>(outline, "btnAddNewArea", -0.32f, -0.62f, 0.12f, 0.1f, 1.2f);
+            Button<UI.UIToggleButton>(outline, "btnAddNewPoint", -0.16f, -0.62f, 0.12f, 0.1f, 1.2f);
+            Button<UI.UIButton>(outline, "btnUndo", 0, -0.62f, 0.12f, 0.1f, 1.2f);
+            Button<UI.UIButton>(outline, "btnClearAll", 0.16f, -0.62f, 0.12f, 0.1f, 1.2f);
+            Button<UI.UIButton>(outline, "btnDone", 0.32f, -0.62f, 0.12f, 0.1f, 1.2f);
+            Controller<OutlineController>(outline);
+        }
+
+        private void BuildProductFill()
+        {
+            Transform fill = View("ViewProductFill");
+            Widget(fill, "BlackBacker", 0, 0, 0.82f, 1.42f, 0.05f, false);
+            Widget(fill, "TakenPictureBuffer", 0, 0, 0.82f, 1.42f, 0.1f, false);
+            Widget(fill, "ProductTypesBG", 0, 0.62f, 0.82f, 0.14f, 0.5f, false);
+            Transform types = Holder(fill, "ProductTypes");
+            string[] typeNames = { "btnTypeCarpet", "btnTypeHardwood", "btnTypeLaminate", "btnTypeTile", "btnTypeVinyl" };
+            for (int i = 0; i < typeNames.Length; i++)
+            {
+                Button<BelveRoToggleButton>(types, typeNames[i], -0.32f + 0.16f * i, 0.62f, 0.14f, 0.1f, 1);
+            }
+
+            GameObject scroller = Widget(fill, "ProductTextures", 0, -0.6f, 0.82f, 0.2f, 0.5f, true);
+            GameObject item = Button<BelveRoToggleButton>(scroller.transform, "ItemTemplate", -0.3f, -0.6f, 0.15f, 0.15f, 1);
+            Widget(item.transform, "ProductTexture", -0.3f, -0.58f, 0.13f, 0.1f, 1.2f, false);
+            Widget(item.transform, "Text", -0.3f, -0.66f, 0.13f, 0.03f, 1.2f, false).AddComponent<TextMesh>();
+            item.SetActive(false);
+            scroller.AddComponent<UI.UIScroller>();
+
+            string[] dialogParts = { "ChooseDialogBackground", "ChooseDialogMessage", "ChooseDialogArrow", "ChooseDialogLine" };
+            for (int i = 0; i < dialogParts.Length; i++)
+            {
+                Widget(fill, dialogParts[i], 0, 0.4f - 0.05f * i, 0.6f, 0.1f, 1.5f, false);
+            }
+
+            GameObject rotation = Widget(fill, "RotationTool", 0, 0, 0.6f, 0.6f, 0.8f, false);
+            Widget(rotation.transform, "Center", 0, 0, 0.03f, 0.03f, 1, false);
+            GameObject handle = Widget(rotation.transform, "RotateHandle", 0, 0.25f, 0.08f, 0.08f, 1.2f, true);
+            handle.AddComponent<LineRenderer>();
+            handle.AddComponent<RotateToolController>();
+            rotation.AddComponent<UI.UIGroup>();
+
+            GameObject perspective = Widget(fill, "PerspectiveTool", 0.3f, 0, 0.1f, 0.6f, 0.8f, false);
+            Button<UI.UISlider>(perspective.transform, "PerspectiveToolSlider", 0.3f, 0, 0.08f, 0.5f, 1.2f);
+            perspective.AddComponent<UI.UIGroup>();
+
+            BuildToolbox(fill);
+            Controller<ProductFillController>(fill);
+
+            // The 3D floor the products are laid on, seen by its own camera away from the UI.
+            var floorCamera = new GameObject("Camera").AddComponent<Camera>();
+            floorCamera.transform.position = new Vector3(100, 0, 0);
+            floorCamera.enabled = false;
+            var perspectiveObject = new GameObject("FlooringPerspectiveObject");
+            perspectiveObject.transform.position = new Vector3(100, -1, 5);
+            perspectiveObject.AddComponent<MeshRenderer>();
+            GameObject floor = Make("FlooringObject", perspectiveObject.transform);
+            floor.transform.localScale = new Vector3(4, 1, 4);
+        }
+
+        /// <summary>
+        /// The toolbox where the first product type puts it (the controller's default toolbar
+        /// position); its middle is left free of buttons so a press there drags it.
+        /// </summary>
+        private void BuildToolbox(Transform fill)
+        {
+            Frame f = _frames[fill];
+            Vector3 local = new Vector3(1.469857f, 1.438913f, 1.697126f);
+            float x = -local.z * f.Layout.z, y = local.x * f.Layout.x;
+            GameObject toolbox = Widget(fill, "Toolbox-DragArea", x, y, 0.6f, 0.12f, local.y, true);
+            Button<UI.UIToggleButton>(toolbox.transform, "btnToolbox-Header", x - 0.16f, y, 0.24f, 0.08f, local.y + 0.3f);
+            GameObject elements = Widget(toolbox.transform, "Group-Elements", x, y - 0.2f, 0.6f, 0.24f, local.y + 0.3f, false);
+            string[] tools = { "btnToolbox-Perspective", "btnToolbox-Rotate", "btnToolbox-Zoom", "btnToolbox-Save", "btnToolbox-Share" };
+            for (int i = 0; i < tools.Length; i++)
+            {
+                GameObject tool = Widget(elements.transform, tools[i], x - 0.24f + 0.12f * i, y - 0.2f, 0.1f, 0.1f, local.y + 0.6f, true);
+                if (i < 3)
+                {
+                    tool.AddComponent<UI.UIToggleButton>();
+                }
+                else
+                {
+                    tool.AddComponent<UI.UIButton>();
+                }
+            }
+            elements.AddComponent<UI.UIGroup>();
+            toolbox.AddComponent<ToolboxDragController>();
+        }
+
+        private void BuildSettingsAndMenu()
+        {
+            Transform settings = View("viewSettings");
+            Button<UI.UIToggleButton>(settings, "btnHelpfulHints", 0, 0.3f, 0.5f, 0.12f, 1);
+            Button<UI.UIToggleButton>(settings, "btnMainMenu", 0, 0, 0.5f, 0.12f, 1);
+            Button<UI.UIToggleButton>(settings, "btnWelcomeScreen", 0, -0.3f, 0.5f, 0.12f, 1);
+            Controller<SettingsController>(settings);
+
+            // The menu panel rests on the dialog's left edge and, opened with animation, slides in
+            // from the left until it is back there; the entries sit two levels below ScrollArea,
+            // clear of the dialog's middle, which closes the menu.
+            Transform menu = View("DialogMainMenu", true);
+            Vector3 layout = _frames[menu].Layout;
+            Widget(menu, "TranslationGroup", 0.3f - layout.z / 2, 0, 0.6f, 1.4f, 0.5f, false);
+            Transform area = Holder(Holder(menu, "Scroller"), "ScrollArea");
+            string[] entries = { "btnIHS", "btnAbout", "btnBlog", "btnHelp", "btnLocator", "btnSettings", "btnCamera", "btnTutorial" };
+            for (int i = 0; i < entries.Length; i++)
+            {
+                Button<UI.UIToggleButton>(Holder(area, "Entry-" + i), entries[i], -0.2f, 0.55f - 0.15f * i, 0.35f, 0.12f, 1);
+            }
+            Controller<MainMenuDialogController>(menu).StartOffset = new Vector3(0, 0, 0.6f / layout.z);
+        }
+
+        private void BuildDialogs()
+        {
+            Transform about = View("DialogAbout");
+            Button<UI.UIButton>(about, "btnOk", -0.2f, -0.4f, 0.3f, 0.1f, 1);
+            Button<UI.UIButton>(about, "btnReportAProblem", 0.2f, -0.4f, 0.3f, 0.1f, 1);
+            Label(about, "txtVersion", 0, 0.2f, 1);
+            Controller<DialogAboutController>(about);
+
+            Transform outline = View("DialogOutline");
+            Button<UI.UIButton>(outline, "btnStart", 0, -0.4f, 0.3f, 0.1f, 1);
+            Controller<DialogOutlineController>(outline);
+
+            Transform fill = View("DialogProductFill");
+            Button<UI.UIButton>(fill, "btnStart", 0, -0.4f, 0.3f, 0.1f, 1);
+            Controller<DialogProductFillController>(fill);
+
+            Transform saved = View("DialogSavedScreenshot");
+            Button<UI.UIButton>(saved, "btnExit", -0.27f, -0.4f, 0.24f, 0.1f, 1);
+            Button<UI.UIButton>(saved, "btnInHome", 0, -0.4f, 0.24f, 0.1f, 1);
+            Button<UI.UIButton>(saved, "btnFindStore", 0.27f, -0.4f, 0.24f, 0.1f, 1);
+            Controller<DialogSavedScreenshotController>(saved);
+
+            Controller<UI.UIDialog>(View("DialogSharedScreenshot"));
+
+            Transform exit = View("DialogExit");
+            // Its panel rises from below the screen when opened with animation.
+            Widget(exit, "TranslationGroup", 0, 0, 0.7f, 0.6f, 0.5f, false);
+            Button<UI.UIButton>(exit, "btnOk", -0.2f, -0.2f, 0.3f, 0.1f, 1);
+            Button<UI.UIButton>(exit, "btnCancel", 0.2f, -0.2f, 0.3f, 0.1f, 1);
+            ExitDialogController exitDialog = Controller<ExitDialogController>(exit);
+            exitDialog.StartOffset = new Vector3(-2, 0, 0);
+            exitDialog.TranslateSpeed = 0.3f;
+        }
+
+        /// <summary>
+        /// The Waypoint prefab, scaled for the outline view: a 0.1 unit cube once under it, with its
+        /// line collider at the 1/50 scale Waypoint sizes the collider for.
+        /// </summary>
+        private void BuildWaypointPrefab()
+        {
+            Vector3 layout = _frames[Find("ViewOutline")].Layout;
+            GameObject prefab = Make("Waypoint", null, true, true);
+            prefab.transform.localScale = new Vector3(0.1f / layout.x, 0.1f / layout.y, 0.1f / layout.z);
+            prefab.AddComponent<LineRenderer>();
+            GameObject line = Make("LineCollider", prefab.transform, false, true);
+            line.transform.localScale = Vector3.one * 0.2f;
+            // Handed in before its behaviours are added, so that, as a prefab, it never wakes.
+            Resources.Register("Waypoint", prefab);
+            prefab.AddComponent<Waypoint>();
+            line.AddComponent<LineColliderController>();
+            WaypointPrefab = prefab;
+        }
+        #endregion
+
+        #region Building blocks
+        /// <summary>
+        /// The layout RegisterView gives a view (or the navigation bar), so that laying out again
+        /// at registration leaves the children where they were built.
+        /// </summary>
+        private Vector3 LayoutScale(bool navigation)
+        {
+            float distance = DirectorBase.CAMERA_DISTANCE_FROM_PANEL;
+            Vector3 bottomLeft = UICamera.ViewportToWorldPoint(new Vector3(0, 0, distance));
+            Vector3 topRight = UICamera.ViewportToWorldPoint(new Vector3(1, 1, distance));
+            float viewScale = Const("VIEW_SCALE");
+            float x = navigation
+                ? Const("NAVIGATION_X_SCALE")
+                : Mathf.Abs((topRight.y - bottomLeft.y) / viewScale) - Const("VIEW_X_SCALE_WITH_NAVIGATION_OFFSET");
+            return new Vector3(x, Const("VIEW_Y_SCALE"), Mathf.Abs(topRight.x - bottomLeft.x) / viewScale);
+        }
+
+        private static float Const(string name)
+        {
+            return (float)typeof(DirectorBase).GetField(name, STATIC).GetValue(null);
+        }
+
+        /// <summary>
+        /// A view, dialog or the navigation bar: renderer, optional collider and Background child.
+        /// </summary>
+        private Transform View(string name, bool clickable = false, bool navigation = false)
+        {
+            Vector3 layout = LayoutScale(navigation);
+            Transform view = Make(name, Root, true, clickable).transform;
+            view.localRotation = VIEW_ROTATION;
+            view.localPosition = new Vector3(0, 0, -1);
+            view.localScale = layout;
+            _frames[view] = new Frame { Position = Vector3.zero, Scale = Vector3.one, Layout = layout };
+            Make("Background", view).transform.localPosition = new Vector3(0, 0.01f, 0);
+            return view;
+        }
+
+        /// <summary>
+        /// Adds the view's controller with the next Ordinal (0 for the first view shown).
+        /// </summary>
+        private T Controller<T>(Transform view, bool first = false) where T : UIViewBase
+        {
+            T controller = view.gameObject.AddComponent<T>();
+            controller.Ordinal = first ? 0 : _ordinal++;
+            return controller;
+        }
+
+        /// <summary>
+        /// An object at its parent's origin, with a renderer and, when clickable, a collider.
+        /// </summary>
+        private static GameObject Make(string name, Transform parent, bool render = true, bool clickable = false)
+        {
+            var go = new GameObject(name);
+            go.transform.parent = parent;
+            go.transform.localPosition = Vector3.zero;
+            go.transform.localRotation = Quaternion.identity;
+            go.transform.localScale = Vector3.one;
+            if (render)
+            {
+                go.AddComponent<MeshRenderer>();
+            }
+            if (clickable)
+            {
+                go.AddComponent<BoxCollider>();
+            }
+            return go;
+        }
+
+        /// <summary>
+        /// An empty object lying on its parent, so its children are placed in the same frame.
+        /// </summary>
+        private Transform Holder(Transform parent, string name)
+        {
+            Transform t = Make(name, parent, false).transform;
+            _frames[t] = _frames[parent];
+            return t;
+        }
+
+        /// <summary>
+        /// A child placed from its view's middle: x right and y up in world units, w by h in world
+        /// units, and layer towards the camera in the view's local units.
+        /// </summary>
+        private GameObject Widget(Transform parent, string name, float x, float y, float w, float h, float layer, bool clickable)
+        {
+            GameObject go = Make(name, parent, true, clickable);
+            Frame f = _frames[parent];
+            var position = new Vector3(y / f.Layout.x, layer, -x / f.Layout.z);
+            var scale = new Vector3(h / f.Layout.x, THICKNESS, w / f.Layout.z);
+            go.transform.localPosition = Div(position - f.Position, f.Scale);
+            go.transform.localScale = Div(scale, f.Scale);
+            _frames[go.transform] = new Frame { Position = position, Scale = scale, Layout = f.Layout };
+            return go;
+        }
+
+        private GameObject Button<T>(Transform parent, string name, float x, float y, float w, float h, float layer) where T : Component
+        {
+            GameObject go = Widget(parent, name, x, y, w, h, layer, true);
+            go.AddComponent<T>();
+            return go;
+        }
+
+        private void Label(Transform parent, string name, float x, float y, float layer)
+        {
+            GameObject go = Widget(parent, name, x, y, 0.5f, 0.06f, layer, false);
+            go.AddComponent<TextMesh>();
+            go.AddComponent<UI.UILabel>();
+        }
+
+        private static Vector3 Div(Vector3 a, Vector3 b)
+        {
+            return new Vector3(a.x / b.x, a.y / b.y, a.z / b.z);
+        }
+        #endregion
+    }
+}
