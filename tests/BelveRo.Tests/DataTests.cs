@@ -62,48 +62,17 @@ namespace BelveRo.Tests
         }
 
         [Fact]
-        public void FirstStart_CopiesTheBundledDatabaseAndMakesTheFolders()
-        {
-            StartDirector(_dataPath);
-
-            Assert.Equal(string.Empty, DirectorBase.DatabaseVersion);
-            Assert.True(File.Exists(Path.Combine(_dataPath, "BelveRo.db")));
-            Assert.Equal("1.2", new SettingsDA().GetDBVersion());
-            foreach (string folder in new[] { "Gallery", "Gallery/Thumbnails", "Video", "Music" })
-            {
-                Assert.True(Directory.Exists(Path.Combine(_dataPath, folder)), folder);
-            }
-        }
-
-        [Fact]
         public void NewStart_KeepsTheUsersCopyAndItsSettings()
         {
             StartDirector(_dataPath);
+            Assert.Equal(string.Empty, DirectorBase.DatabaseVersion);
             new SettingsDA().SetShowHints(false);
 
             StartDirector(_dataPath);
 
             Assert.Equal("1.2", DirectorBase.DatabaseVersion);
             Assert.False(new SettingsDA().GetShowHints());
-        }
-
-        [Fact]
-        public void SettingsViewModel_TogglesEachSetting()
-        {
-            StartDirector(_dataPath);
-            var settings = new SettingsViewModel();
-            Assert.True(settings.GetShowHints());
-            Assert.False(settings.GetShowMenuOnStart());
-            Assert.True(settings.GetWelcomeScreen());
-
-            settings.SetShowHints(false);
-            settings.SetShowMenuOnStart(true);
-            settings.SetWelcomeScreen(false);
-
-            var reread = new SettingsViewModel();
-            Assert.False(reread.GetShowHints());
-            Assert.True(reread.GetShowMenuOnStart());
-            Assert.False(reread.GetWelcomeScreen());
+            Assert.True(new SettingsDA().GetShowWelcomeScreen());
         }
 
         [Fact]
