@@ -35,16 +35,20 @@ namespace BelveRo.Tests
 
         #region Fields
         /// <summary>
-        /// Where each built object sits in its view's local space, and the view's layout scale.
+        /// Where each built object sits in its view's local space.
         /// </summary>
         private readonly Dictionary<Transform, Frame> _frames = new Dictionary<Transform, Frame>();
         private int _ordinal = 1;
+        /// <summary>
+        /// Width of the views' plane mesh; RegisterView's scale makes it fill the camera's view.
+        /// </summary>
+        private float _planeSize;
+        private Mesh _plane;
 
         private sealed class Frame
         {
             public Vector3 Position;
             public Vector3 Scale;
-            public Vector3 Layout;
         }
         #endregion
 
@@ -226,6 +230,9 @@ namespace BelveRo.Tests
             DataPath = Path.Combine(Path.GetTempPath(), "BelveRoTests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(DataPath);
             Application.persistentDataPath = DataPath;
+            _planeSize = Const("VIEW_SCALE");
+            _plane = new Mesh();
+            _plane.bounds = new Bounds(Vector3.zero, new Vector3(_planeSize, 0, _planeSize));
 
             // Built inactive and woken at the end, so every Awake finds the whole scene in place.
             var root = new GameObject("UIRoot");
@@ -255,17 +262,20 @@ namespace BelveRo.Tests
             root.SetActive(true);
         }
 
+        // Widgets are placed by fractions of their view: x from -0.5 (left) to 0.5 (right), y from
+        // -0.5 (bottom) to 0.5 (top), w and h of its width and height; layer is the depth towards
+        // the camera in the view's local units.
         private void BuildNavigation()
         {
             Transform nav = View("Navigation", false, true);
-            GameObject back = Button<UI.UIButton>(nav, "btnBack", -0.35f, 0, 0.1f, 0.04f, 1);
-            Widget(back.transform, "BackgroundImage", -0.35f, 0, 0.1f, 0.04f, 1.2f, false);
-            Button<UI.UIButton>(nav, "btnAndroidMenu", -0.22f, 0, 0.1f, 0.04f, 1);
-            Button<UI.UIButton>(nav, "btnInfoArea", 0.34f, 0, 0.1f, 0.04f, 1);
-            GameObject message = Button<UI.UIButton>(nav, "Message", 0.1f, 0, 0.2f, 0.04f, 1);
-            Label(message.transform, "Text", 0.1f, 0, 1.2f);
-            Widget(nav, "Icon", 0.23f, 0, 0.04f, 0.04f, 1, false).AddComponent<UI.UIPane>();
-            Label(nav, "Title", -0.06f, 0, 1);
+            GameObject back = Button<UI.UIButton>(nav, "btnBack", -0.42f, 0, 0.12f, 0.8f, 1);
+            Widget(back.transform, "BackgroundImage", -0.42f, 0, 0.12f, 0.8f, 1.2f, false);
+            Button<UI.UIButton>(nav, "btnAndroidMenu", -0.28f, 0, 0.12f, 0.8f, 1);
+            Button<UI.UIButton>(nav, "btnInfoArea", 0.43f, 0, 0.12f, 0.8f, 1);
+            GameObject message = Button<UI.UIButton>(nav, "Message", 0.14f, 0, 0.28f, 0.8f, 1);
+            Label(message.transform, "Text", 0.14f, 0, 1.2f);
+            Widget(nav, "Icon", 0.32f, 0, 0.06f, 0.8f, 1, false).AddComponent<UI.UIPane>();
+            Label(nav, "Title", -0.08f, 0, 1);
             Navigation = Controller<BelveRoNavigation>(nav);
             Navigation.googleAnalytics = Analytics;
         }
@@ -273,71 +283,74 @@ namespace BelveRo.Tests
         private void BuildStartViews()
         {
             Transform splash = View("viewSplash");
-            Label(splash, "DownloadMessage", 0, -0.5f, 1);
+            Label(splash, "DownloadMessage", 0, -0.35f, 1);
             Controller<SplashController>(splash, true);
 
             Transform welcome = View("ViewWelcome");
-            Button<UI.UIButton>(welcome, "btnLetsGetStart", 0, -0.4f, 0.5f, 0.12f, 1);
+            Button<UI.UIButton>(welcome, "btnLetsGetStart", 0, -0.3f, 0.6f, 0.08f, 1);
             Controller<WelcomeController>(welcome);
 
+            // The picture button and its buffer are view-sized planes, as the controller sets
+            // the button's scale to one once the picture is taken.
             Transform camera = View("ViewCamera");
-            GameObject take = Button<UI.UIButton>(camera, "btnTakePicture", 0, 0.05f, 0.8f, 1.2f, 0.5f);
-            Widget(take.transform, "TakenPictureBuffer", 0, 0.05f, 0.8f, 1.2f, 0.5f, false);
-            Label(camera, "Message", 0, 0.55f, 1.6f);
-            Widget(camera, "BottomBar", 0, -0.62f, 0.82f, 0.16f, 1.2f, false).AddComponent<UI.UIPane>();
-            Button<UI.UIButton>(camera, "btnRedo", -0.2f, -0.62f, 0.25f, 0.1f, 1.6f);
-            Button<UI.UIButton>(camera, "btnContinue", 0.2f, -0.62f, 0.25f, 0.1f, 1.6f);
+            GameObject take = Widget(camera, "btnTakePicture", 0, 0.05f, 0.96f, 0.8f, 0.5f, true, true);
+            take.AddComponent<UI.UIButton>();
+            Widget(take.transform, "TakenPictureBuffer", 0, 0.05f, 0.96f, 0.8f, 0.5f, false, true);
+            Label(camera, "Message", 0, 0.42f, 1.6f);
+            Widget(camera, "BottomBar", 0, -0.44f, 1, 0.12f, 1.2f, false).AddComponent<UI.UIPane>();
+            Button<UI.UIButton>(camera, "btnRedo", -0.25f, -0.44f, 0.3f, 0.08f, 1.6f);
+            Button<UI.UIButton>(camera, "btnContinue", 0.25f, -0.44f, 0.3f, 0.08f, 1.6f);
             Controller<CameraController>(camera);
         }
 
         private void BuildOutline()
         {
             Transform outline = View("ViewOutline", true);
-            Widget(outline, "TakenPictureBuffer", 0, 0, 0.82f, 1.42f, 0.1f, false);
-            Widget(outline, "BottomBar", 0, -0.62f, 0.82f, 0.16f, 0.8f, false).AddComponent<UI.UIPane>();
-            Button<UI.UIToggleButton>(outline, "btnAddNewArea", -0.32f, -0.62f, 0.12f, 0.1f, 1.2f);
-            Button<UI.UIToggleButton>(outline, "btnAddNewPoint", -0.16f, -0.62f, 0.12f, 0.1f, 1.2f);
-            Button<UI.UIButton>(outline, "btnUndo", 0, -0.62f, 0.12f, 0.1f, 1.2f);
-            Button<UI.UIButton>(outline, "btnClearAll", 0.16f, -0.62f, 0.12f, 0.1f, 1.2f);
-            Button<UI.UIButton>(outline, "btnDone", 0.32f, -0.62f, 0.12f, 0.1f, 1.2f);
+            Widget(outline, "TakenPictureBuffer", 0, 0, 1, 1, 0.1f, false, true);
+            Widget(outline, "BottomBar", 0, -0.44f, 1, 0.12f, 0.8f, false).AddComponent<UI.UIPane>();
+            Button<UI.UIToggleButton>(outline, "btnAddNewArea", -0.4f, -0.44f, 0.15f, 0.08f, 1.2f);
+            Button<UI.UIToggleButton>(outline, "btnAddNewPoint", -0.2f, -0.44f, 0.15f, 0.08f, 1.2f);
+            Button<UI.UIButton>(outline, "btnUndo", 0, -0.44f, 0.15f, 0.08f, 1.2f);
+            Button<UI.UIButton>(outline, "btnClearAll", 0.2f, -0.44f, 0.15f, 0.08f, 1.2f);
+            Button<UI.UIButton>(outline, "btnDone", 0.4f, -0.44f, 0.15f, 0.08f, 1.2f);
             Controller<OutlineController>(outline);
         }
 
         private void BuildProductFill()
         {
             Transform fill = View("ViewProductFill");
-            Widget(fill, "BlackBacker", 0, 0, 0.82f, 1.42f, 0.05f, false);
-            Widget(fill, "TakenPictureBuffer", 0, 0, 0.82f, 1.42f, 0.1f, false);
-            Widget(fill, "ProductTypesBG", 0, 0.62f, 0.82f, 0.14f, 0.5f, false);
+            Widget(fill, "BlackBacker", 0, 0, 1, 1, 0.05f, false, true);
+            Widget(fill, "TakenPictureBuffer", 0, 0, 1, 1, 0.1f, false, true);
+            Widget(fill, "ProductTypesBG", 0, 0.44f, 1, 0.1f, 0.5f, false);
             Transform types = Holder(fill, "ProductTypes");
             string[] typeNames = { "btnTypeCarpet", "btnTypeHardwood", "btnTypeLaminate", "btnTypeTile", "btnTypeVinyl" };
             for (int i = 0; i < typeNames.Length; i++)
             {
-                Button<BelveRoToggleButton>(types, typeNames[i], -0.32f + 0.16f * i, 0.62f, 0.14f, 0.1f, 1);
+                Button<BelveRoToggleButton>(types, typeNames[i], -0.4f + 0.2f * i, 0.44f, 0.18f, 0.08f, 1);
             }
 
-            GameObject scroller = Widget(fill, "ProductTextures", 0, -0.6f, 0.82f, 0.2f, 0.5f, true);
-            GameObject item = Button<BelveRoToggleButton>(scroller.transform, "ItemTemplate", -0.3f, -0.6f, 0.15f, 0.15f, 1);
-            Widget(item.transform, "ProductTexture", -0.3f, -0.58f, 0.13f, 0.1f, 1.2f, false);
-            Widget(item.transform, "Text", -0.3f, -0.66f, 0.13f, 0.03f, 1.2f, false).AddComponent<TextMesh>();
+            GameObject scroller = Widget(fill, "ProductTextures", 0, -0.42f, 1, 0.14f, 0.5f, true);
+            GameObject item = Button<BelveRoToggleButton>(scroller.transform, "ItemTemplate", -0.4f, -0.42f, 0.18f, 0.12f, 1);
+            Widget(item.transform, "ProductTexture", -0.4f, -0.41f, 0.16f, 0.08f, 1.2f, false);
+            Widget(item.transform, "Text", -0.4f, -0.47f, 0.16f, 0.02f, 1.2f, false).AddComponent<TextMesh>();
             item.SetActive(false);
             scroller.AddComponent<UI.UIScroller>();
 
             string[] dialogParts = { "ChooseDialogBackground", "ChooseDialogMessage", "ChooseDialogArrow", "ChooseDialogLine" };
             for (int i = 0; i < dialogParts.Length; i++)
             {
-                Widget(fill, dialogParts[i], 0, 0.4f - 0.05f * i, 0.6f, 0.1f, 1.5f, false);
+                Widget(fill, dialogParts[i], 0, 0.3f - 0.03f * i, 0.6f, 0.05f, 1.5f, false);
             }
 
-            GameObject rotation = Widget(fill, "RotationTool", 0, 0, 0.6f, 0.6f, 0.8f, false);
-            Widget(rotation.transform, "Center", 0, 0, 0.03f, 0.03f, 1, false);
-            GameObject handle = Widget(rotation.transform, "RotateHandle", 0, 0.25f, 0.08f, 0.08f, 1.2f, true);
+            GameObject rotation = Widget(fill, "RotationTool", 0, 0, 0.6f, 0.35f, 0.8f, false);
+            Widget(rotation.transform, "Center", 0, 0, 0.02f, 0.01f, 1, false);
+            GameObject handle = Widget(rotation.transform, "RotateHandle", 0, 0.05f, 0.06f, 0.035f, 1.2f, true);
             handle.AddComponent<LineRenderer>();
             handle.AddComponent<RotateToolController>();
             rotation.AddComponent<UI.UIGroup>();
 
-            GameObject perspective = Widget(fill, "PerspectiveTool", 0.3f, 0, 0.1f, 0.6f, 0.8f, false);
-            Button<UI.UISlider>(perspective.transform, "PerspectiveToolSlider", 0.3f, 0, 0.08f, 0.5f, 1.2f);
+            GameObject perspective = Widget(fill, "PerspectiveTool", 0.4f, 0, 0.1f, 0.14f, 0.8f, false);
+            Button<UI.UISlider>(perspective.transform, "PerspectiveToolSlider", 0.4f, 0, 0.06f, 0.1f, 1.2f);
             perspective.AddComponent<UI.UIGroup>();
 
             BuildToolbox(fill);
@@ -360,16 +373,15 @@ namespace BelveRo.Tests
         /// </summary>
         private void BuildToolbox(Transform fill)
         {
-            Frame f = _frames[fill];
-            Vector3 local = new Vector3(1.469857f, 1.438913f, 1.697126f);
-            float x = -local.z * f.Layout.z, y = local.x * f.Layout.x;
-            GameObject toolbox = Widget(fill, "Toolbox-DragArea", x, y, 0.6f, 0.12f, local.y, true);
-            Button<UI.UIToggleButton>(toolbox.transform, "btnToolbox-Header", x - 0.16f, y, 0.24f, 0.08f, local.y + 0.3f);
-            GameObject elements = Widget(toolbox.transform, "Group-Elements", x, y - 0.2f, 0.6f, 0.24f, local.y + 0.3f, false);
+            var local = new Vector3(1.469857f, 1.438913f, 1.697126f);
+            float x = -local.z / _planeSize, y = local.x / _planeSize;
+            GameObject toolbox = Widget(fill, "Toolbox-DragArea", x, y, 0.16f, 0.03f, local.y, true);
+            Button<UI.UIToggleButton>(toolbox.transform, "btnToolbox-Header", x - 0.045f, y, 0.06f, 0.02f, local.y + 0.3f);
+            GameObject elements = Widget(toolbox.transform, "Group-Elements", x, y - 0.03f, 0.16f, 0.03f, local.y + 0.3f, false);
             string[] tools = { "btnToolbox-Perspective", "btnToolbox-Rotate", "btnToolbox-Zoom", "btnToolbox-Save", "btnToolbox-Share" };
             for (int i = 0; i < tools.Length; i++)
             {
-                GameObject tool = Widget(elements.transform, tools[i], x - 0.24f + 0.12f * i, y - 0.2f, 0.1f, 0.1f, local.y + 0.6f, true);
+                GameObject tool = Widget(elements.transform, tools[i], x - 0.064f + 0.032f * i, y - 0.03f, 0.028f, 0.02f, local.y + 0.6f, true);
                 if (i < 3)
                 {
                     tool.AddComponent<UI.UIToggleButton>();
@@ -386,57 +398,56 @@ namespace BelveRo.Tests
         private void BuildSettingsAndMenu()
         {
             Transform settings = View("viewSettings");
-            Button<UI.UIToggleButton>(settings, "btnHelpfulHints", 0, 0.3f, 0.5f, 0.12f, 1);
-            Button<UI.UIToggleButton>(settings, "btnMainMenu", 0, 0, 0.5f, 0.12f, 1);
-            Button<UI.UIToggleButton>(settings, "btnWelcomeScreen", 0, -0.3f, 0.5f, 0.12f, 1);
+            Button<UI.UIToggleButton>(settings, "btnHelpfulHints", 0, 0.2f, 0.6f, 0.08f, 1);
+            Button<UI.UIToggleButton>(settings, "btnMainMenu", 0, 0, 0.6f, 0.08f, 1);
+            Button<UI.UIToggleButton>(settings, "btnWelcomeScreen", 0, -0.2f, 0.6f, 0.08f, 1);
             Controller<SettingsController>(settings);
 
             // The menu panel rests on the dialog's left edge and, opened with animation, slides in
             // from the left until it is back there; the entries sit two levels below ScrollArea,
             // clear of the dialog's middle, which closes the menu.
             Transform menu = View("DialogMainMenu", true);
-            Vector3 layout = _frames[menu].Layout;
-            Widget(menu, "TranslationGroup", 0.3f - layout.z / 2, 0, 0.6f, 1.4f, 0.5f, false);
+            Widget(menu, "TranslationGroup", -0.2f, 0, 0.6f, 1, 0.5f, false);
             Transform area = Holder(Holder(menu, "Scroller"), "ScrollArea");
             string[] entries = { "btnIHS", "btnAbout", "btnBlog", "btnHelp", "btnLocator", "btnSettings", "btnCamera", "btnTutorial" };
             for (int i = 0; i < entries.Length; i++)
             {
-                Button<UI.UIToggleButton>(Holder(area, "Entry-" + i), entries[i], -0.2f, 0.55f - 0.15f * i, 0.35f, 0.12f, 1);
+                Button<UI.UIToggleButton>(Holder(area, "Entry-" + i), entries[i], -0.25f, 0.35f - 0.1f * i, 0.4f, 0.08f, 1);
             }
-            Controller<MainMenuDialogController>(menu).StartOffset = new Vector3(0, 0, 0.6f / layout.z);
+            Controller<MainMenuDialogController>(menu).StartOffset = new Vector3(0, 0, 0.6f * _planeSize);
         }
 
         private void BuildDialogs()
         {
             Transform about = View("DialogAbout");
-            Button<UI.UIButton>(about, "btnOk", -0.2f, -0.4f, 0.3f, 0.1f, 1);
-            Button<UI.UIButton>(about, "btnReportAProblem", 0.2f, -0.4f, 0.3f, 0.1f, 1);
-            Label(about, "txtVersion", 0, 0.2f, 1);
+            Button<UI.UIButton>(about, "btnOk", -0.2f, -0.3f, 0.35f, 0.07f, 1);
+            Button<UI.UIButton>(about, "btnReportAProblem", 0.2f, -0.3f, 0.35f, 0.07f, 1);
+            Label(about, "txtVersion", 0, 0.1f, 1);
             Controller<DialogAboutController>(about);
 
             Transform outline = View("DialogOutline");
-            Button<UI.UIButton>(outline, "btnStart", 0, -0.4f, 0.3f, 0.1f, 1);
+            Button<UI.UIButton>(outline, "btnStart", 0, -0.3f, 0.4f, 0.07f, 1);
             Controller<DialogOutlineController>(outline);
 
             Transform fill = View("DialogProductFill");
-            Button<UI.UIButton>(fill, "btnStart", 0, -0.4f, 0.3f, 0.1f, 1);
+            Button<UI.UIButton>(fill, "btnStart", 0, -0.3f, 0.4f, 0.07f, 1);
             Controller<DialogProductFillController>(fill);
 
             Transform saved = View("DialogSavedScreenshot");
-            Button<UI.UIButton>(saved, "btnExit", -0.27f, -0.4f, 0.24f, 0.1f, 1);
-            Button<UI.UIButton>(saved, "btnInHome", 0, -0.4f, 0.24f, 0.1f, 1);
-            Button<UI.UIButton>(saved, "btnFindStore", 0.27f, -0.4f, 0.24f, 0.1f, 1);
+            Button<UI.UIButton>(saved, "btnExit", -0.3f, -0.3f, 0.28f, 0.07f, 1);
+            Button<UI.UIButton>(saved, "btnInHome", 0, -0.3f, 0.28f, 0.07f, 1);
+            Button<UI.UIButton>(saved, "btnFindStore", 0.3f, -0.3f, 0.28f, 0.07f, 1);
             Controller<DialogSavedScreenshotController>(saved);
 
             Controller<UI.UIDialog>(View("DialogSharedScreenshot"));
 
-            Transform exit = View("DialogExit");
             // Its panel rises from below the screen when opened with animation.
-            Widget(exit, "TranslationGroup", 0, 0, 0.7f, 0.6f, 0.5f, false);
-            Button<UI.UIButton>(exit, "btnOk", -0.2f, -0.2f, 0.3f, 0.1f, 1);
-            Button<UI.UIButton>(exit, "btnCancel", 0.2f, -0.2f, 0.3f, 0.1f, 1);
+            Transform exit = View("DialogExit");
+            Widget(exit, "TranslationGroup", 0, 0, 0.8f, 0.3f, 0.5f, false);
+            Button<UI.UIButton>(exit, "btnOk", -0.2f, -0.08f, 0.3f, 0.06f, 1);
+            Button<UI.UIButton>(exit, "btnCancel", 0.2f, -0.08f, 0.3f, 0.06f, 1);
             ExitDialogController exitDialog = Controller<ExitDialogController>(exit);
-            exitDialog.StartOffset = new Vector3(-2, 0, 0);
+            exitDialog.StartOffset = new Vector3(-0.6f * _planeSize, 0, 0);
             exitDialog.TranslateSpeed = 0.3f;
         }
 
@@ -446,7 +457,7 @@ namespace BelveRo.Tests
         /// </summary>
         private void BuildWaypointPrefab()
         {
-            Vector3 layout = _frames[Find("ViewOutline")].Layout;
+            Vector3 layout = LayoutScale(false);
             GameObject prefab = Make("Waypoint", null, true, true);
             prefab.transform.localScale = new Vector3(0.1f / layout.x, 0.1f / layout.y, 0.1f / layout.z);
             prefab.AddComponent<LineRenderer>();
@@ -462,19 +473,18 @@ namespace BelveRo.Tests
 
         #region Building blocks
         /// <summary>
-        /// The layout RegisterView gives a view (or the navigation bar), so that laying out again
-        /// at registration leaves the children where they were built.
+        /// The scale RegisterView gives a view (or the navigation bar), set beforehand so that
+        /// laying out again at registration leaves the children where they were built.
         /// </summary>
         private Vector3 LayoutScale(bool navigation)
         {
             float distance = DirectorBase.CAMERA_DISTANCE_FROM_PANEL;
             Vector3 bottomLeft = UICamera.ViewportToWorldPoint(new Vector3(0, 0, distance));
             Vector3 topRight = UICamera.ViewportToWorldPoint(new Vector3(1, 1, distance));
-            float viewScale = Const("VIEW_SCALE");
             float x = navigation
                 ? Const("NAVIGATION_X_SCALE")
-                : Mathf.Abs((topRight.y - bottomLeft.y) / viewScale) - Const("VIEW_X_SCALE_WITH_NAVIGATION_OFFSET");
-            return new Vector3(x, Const("VIEW_Y_SCALE"), Mathf.Abs(topRight.x - bottomLeft.x) / viewScale);
+                : Mathf.Abs((topRight.y - bottomLeft.y) / _planeSize) - Const("VIEW_X_SCALE_WITH_NAVIGATION_OFFSET");
+            return new Vector3(x, Const("VIEW_Y_SCALE"), Mathf.Abs(topRight.x - bottomLeft.x) / _planeSize);
         }
 
         private static float Const(string name)
@@ -483,18 +493,33 @@ namespace BelveRo.Tests
         }
 
         /// <summary>
-        /// A view, dialog or the navigation bar: renderer, optional collider and Background child.
+        /// A view, dialog or the navigation bar: a plane (with a collider when clickable) and its
+        /// Background child.
         /// </summary>
         private Transform View(string name, bool clickable = false, bool navigation = false)
         {
-            Vector3 layout = LayoutScale(navigation);
             Transform view = Make(name, Root, true, clickable).transform;
             view.localRotation = VIEW_ROTATION;
             view.localPosition = new Vector3(0, 0, -1);
-            view.localScale = layout;
-            _frames[view] = new Frame { Position = Vector3.zero, Scale = Vector3.one, Layout = layout };
-            Make("Background", view).transform.localPosition = new Vector3(0, 0.01f, 0);
+            view.localScale = LayoutScale(navigation);
+            MakePlane(view.gameObject);
+            _frames[view] = new Frame { Position = Vector3.zero, Scale = Vector3.one };
+            MakePlane(Make("Background", view)).transform.localPosition = new Vector3(0, 0.01f, 0);
             return view;
+        }
+
+        /// <summary>
+        /// Gives the object the views' plane mesh and fits its collider, if any, to it.
+        /// </summary>
+        private GameObject MakePlane(GameObject go)
+        {
+            go.AddComponent<MeshFilter>().mesh = _plane;
+            BoxCollider collider = go.GetComponent<BoxCollider>();
+            if (collider != null)
+            {
+                collider.size = new Vector3(_planeSize, 1, _planeSize);
+            }
+            return go;
         }
 
         /// <summary>
@@ -539,19 +564,19 @@ namespace BelveRo.Tests
         }
 
         /// <summary>
-        /// A child placed from its view's middle: x right and y up in world units, w by h in world
-        /// units, and layer towards the camera in the view's local units.
+        /// A child placed by fractions of its view (see BuildNavigation), a box or a plane.
         /// </summary>
-        private GameObject Widget(Transform parent, string name, float x, float y, float w, float h, float layer, bool clickable)
+        private GameObject Widget(Transform parent, string name, float x, float y, float w, float h, float layer, bool clickable, bool plane = false)
         {
             GameObject go = Make(name, parent, true, clickable);
             Frame f = _frames[parent];
-            var position = new Vector3(y / f.Layout.x, layer, -x / f.Layout.z);
-            var scale = new Vector3(h / f.Layout.x, THICKNESS, w / f.Layout.z);
+            float size = plane ? 1 : _planeSize;
+            var position = new Vector3(y * _planeSize, layer, -x * _planeSize);
+            var scale = new Vector3(h * size, THICKNESS, w * size);
             go.transform.localPosition = Div(position - f.Position, f.Scale);
             go.transform.localScale = Div(scale, f.Scale);
-            _frames[go.transform] = new Frame { Position = position, Scale = scale, Layout = f.Layout };
-            return go;
+            _frames[go.transform] = new Frame { Position = position, Scale = scale };
+            return plane ? MakePlane(go) : go;
         }
 
         private GameObject Button<T>(Transform parent, string name, float x, float y, float w, float h, float layer) where T : Component
@@ -563,7 +588,7 @@ namespace BelveRo.Tests
 
         private void Label(Transform parent, string name, float x, float y, float layer)
         {
-            GameObject go = Widget(parent, name, x, y, 0.5f, 0.06f, layer, false);
+            GameObject go = Widget(parent, name, x, y, 0.3f, 0.03f, layer, false);
             go.AddComponent<TextMesh>();
             go.AddComponent<UI.UILabel>();
         }
