@@ -5,6 +5,7 @@ using System.IO;
 using System.Reflection;
 using Assets.Code;
 using LandeRa.Unity.UIFramework.Core.Base;
+using LandeRa.Unity.UIFramework.Core.NativeAPI;
 using LandeRa.Unity.UIFramework.UI;
 using UnityEngine;
 using UI = LandeRa.Unity.Application.UI;
@@ -14,11 +15,9 @@ namespace BelveRo.Tests
 {
     //=========================================================================//
     /// <summary>
-    /// The whole app scene on the engine stand-in, as the program's scene holds it: the UI root and
-    /// its camera, the director, the navigation bar, every view and dialog with the children their
-    /// controllers look up by name, the AR camera, the 3D flooring objects and the Waypoint prefab.
-    /// Widgets sit a little nearer the camera than their view, with box colliders, so a tap at a
-    /// widget's screen point hits it.
+    /// The whole app scene on the engine stand-in, every object named as the controllers look it
+    /// up; widgets sit a little nearer the camera than their view, so a tap at a widget's screen
+    /// point hits it.
     /// </summary>
     //=========================================================================//
     public sealed class AppScene : IDisposable
@@ -34,9 +33,7 @@ namespace BelveRo.Tests
         #endregion
 
         #region Fields
-        /// <summary>
-        /// Where each built object sits in its view's local space.
-        /// </summary>
+        // Where each built object sits in its view's local space.
         private readonly Dictionary<Transform, Frame> _frames = new Dictionary<Transform, Frame>();
         private int _ordinal = 1;
         /// <summary>
@@ -59,11 +56,7 @@ namespace BelveRo.Tests
         public BelveRoDirector Director { get; private set; }
         public BelveRoNavigation Navigation { get; private set; }
         public GoogleAnalyticsV3 Analytics { get; private set; }
-        public GameObject WaypointPrefab { get; private set; }
 
-        /// <summary>
-        /// Name of the current view, null before the first one is shown.
-        /// </summary>
         public string Current
         {
             get
@@ -76,22 +69,18 @@ namespace BelveRo.Tests
         #endregion
 
         #region Start and end
-        //=========================================================================//
         /// <summary>
-        /// Empties the engine and the framework's static state and builds the scene (no frame run).
+        /// Empties the engine and the app's static state and builds the scene (no frame run).
         /// </summary>
-        //=========================================================================//
         public static AppScene Build()
         {
             var scene = new AppScene();
             scene.BuildScene();
             return scene;
         }
-        //=========================================================================//
         /// <summary>
         /// Builds the scene and runs frames until the splash is the current view.
         /// </summary>
-        //=========================================================================//
         public static AppScene Boot()
         {
             AppScene scene = Build();
@@ -127,6 +116,7 @@ namespace BelveRo.Tests
             SetStatic(typeof(DirectorBase), "IsDatabaseLoaded", false);
             SetStatic(typeof(CameraController), "_qcarBehaviour", null);
             SetStatic(typeof(AudioManager), "_audioSources", null);
+            SetStatic(typeof(Native), "_lastSavedScreenshotPath", null);
             NativeViews.WebView.Close();
         }
 
@@ -213,9 +203,6 @@ namespace BelveRo.Tests
             TapObject(t);
         }
 
-        /// <summary>
-        /// Taps at the object's screen point through the host (press, frame, release, frame).
-        /// </summary>
         public void TapObject(Transform t)
         {
             Host.Tap(ScreenPoint(t));
@@ -398,9 +385,11 @@ namespace BelveRo.Tests
         private void BuildSettingsAndMenu()
         {
             Transform settings = View("viewSettings");
-            Button<UI.UIToggleButton>(settings, "btnHelpfulHints", 0, 0.2f, 0.6f, 0.08f, 1);
-            Button<UI.UIToggleButton>(settings, "btnMainMenu", 0, 0, 0.6f, 0.08f, 1);
-            Button<UI.UIToggleButton>(settings, "btnWelcomeScreen", 0, -0.2f, 0.6f, 0.08f, 1);
+            string[] toggles = { "btnHelpfulHints", "btnMainMenu", "btnWelcomeScreen" };
+            for (int i = 0; i < toggles.Length; i++)
+            {
+                Button<UI.UIToggleButton>(settings, toggles[i], 0, 0.2f - 0.2f * i, 0.6f, 0.08f, 1);
+            }
             Controller<SettingsController>(settings);
 
             // The menu panel rests on the dialog's left edge and, opened with animation, slides in
@@ -419,36 +408,32 @@ namespace BelveRo.Tests
 
         private void BuildDialogs()
         {
-            Transform about = View("DialogAbout");
-            Button<UI.UIButton>(about, "btnOk", -0.2f, -0.3f, 0.35f, 0.07f, 1);
-            Button<UI.UIButton>(about, "btnReportAProblem", 0.2f, -0.3f, 0.35f, 0.07f, 1);
-            Label(about, "txtVersion", 0, 0.1f, 1);
-            Controller<DialogAboutController>(about);
-
-            Transform outline = View("DialogOutline");
-            Button<UI.UIButton>(outline, "btnStart", 0, -0.3f, 0.4f, 0.07f, 1);
-            Controller<DialogOutlineController>(outline);
-
-            Transform fill = View("DialogProductFill");
-            Button<UI.UIButton>(fill, "btnStart", 0, -0.3f, 0.4f, 0.07f, 1);
-            Controller<DialogProductFillController>(fill);
-
-            Transform saved = View("DialogSavedScreenshot");
-            Button<UI.UIButton>(saved, "btnExit", -0.3f, -0.3f, 0.28f, 0.07f, 1);
-            Button<UI.UIButton>(saved, "btnInHome", 0, -0.3f, 0.28f, 0.07f, 1);
-            Button<UI.UIButton>(saved, "btnFindStore", 0.3f, -0.3f, 0.28f, 0.07f, 1);
-            Controller<DialogSavedScreenshotController>(saved);
-
-            Controller<UI.UIDialog>(View("DialogSharedScreenshot"));
+            Label(Dialog<DialogAboutController>("DialogAbout", "btnOk", "btnReportAProblem"), "txtVersion", 0, 0.1f, 1);
+            Dialog<DialogOutlineController>("DialogOutline", "btnStart");
+            Dialog<DialogProductFillController>("DialogProductFill", "btnStart");
+            Dialog<DialogSavedScreenshotController>("DialogSavedScreenshot", "btnExit", "btnInHome", "btnFindStore");
+            Dialog<UI.UIDialog>("DialogSharedScreenshot");
 
             // Its panel rises from below the screen when opened with animation.
-            Transform exit = View("DialogExit");
-            Widget(exit, "TranslationGroup", 0, 0, 0.8f, 0.3f, 0.5f, false);
-            Button<UI.UIButton>(exit, "btnOk", -0.2f, -0.08f, 0.3f, 0.06f, 1);
-            Button<UI.UIButton>(exit, "btnCancel", 0.2f, -0.08f, 0.3f, 0.06f, 1);
-            ExitDialogController exitDialog = Controller<ExitDialogController>(exit);
+            Transform exit = Dialog<ExitDialogController>("DialogExit", "btnOk", "btnCancel");
+            Widget(exit, "TranslationGroup", 0, -0.3f, 0.8f, 0.2f, 0.5f, false);
+            var exitDialog = exit.GetComponent<ExitDialogController>();
             exitDialog.StartOffset = new Vector3(-0.6f * _planeSize, 0, 0);
             exitDialog.TranslateSpeed = 0.3f;
+        }
+
+        /// <summary>
+        /// A dialog with its controller and a row of buttons in its lower part.
+        /// </summary>
+        private Transform Dialog<T>(string name, params string[] buttons) where T : UIViewBase
+        {
+            Transform dialog = View(name);
+            for (int i = 0; i < buttons.Length; i++)
+            {
+                Button<UI.UIButton>(dialog, buttons[i], 0.32f * i - 0.16f * (buttons.Length - 1), -0.3f, 0.28f, 0.07f, 1);
+            }
+            Controller<T>(dialog);
+            return dialog;
         }
 
         /// <summary>
@@ -467,7 +452,6 @@ namespace BelveRo.Tests
             Resources.Register("Waypoint", prefab);
             prefab.AddComponent<Waypoint>();
             line.AddComponent<LineColliderController>();
-            WaypointPrefab = prefab;
         }
         #endregion
 
@@ -522,9 +506,7 @@ namespace BelveRo.Tests
             return go;
         }
 
-        /// <summary>
-        /// Adds the view's controller with the next Ordinal (0 for the first view shown).
-        /// </summary>
+        // Adds the view's controller with the next Ordinal (0 for the first view shown).
         private T Controller<T>(Transform view, bool first = false) where T : UIViewBase
         {
             T controller = view.gameObject.AddComponent<T>();
@@ -553,9 +535,7 @@ namespace BelveRo.Tests
             return go;
         }
 
-        /// <summary>
-        /// An empty object lying on its parent, so its children are placed in the same frame.
-        /// </summary>
+        // An empty object lying on its parent, whose children are placed in the parent's frame.
         private Transform Holder(Transform parent, string name)
         {
             Transform t = Make(name, parent, false).transform;
