@@ -42,12 +42,6 @@ namespace UnityEngine
             set { _localRotation = IsRoot ? value : Quaternion.Inverse(_parent.rotation) * value; }
         }
 
-        /// <summary>World scale (product of the scales up the chain).</summary>
-        public Vector3 lossyScale
-        {
-            get { return IsRoot ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale); }
-        }
-
 
         public Matrix4x4 localToWorldMatrix
         {
@@ -75,22 +69,21 @@ namespace UnityEngine
 
         public void SetParent(Transform p, bool worldPositionStays)
         {
-            Vector3 pos = position, scale = lossyScale;
+            Vector3 pos = position;
             Quaternion rot = rotation;
+            Matrix4x4 world = localToWorldMatrix;
             Attach(p);
             if (worldPositionStays)
             {
                 position = pos;
                 rotation = rot;
-                Vector3 ps = IsRoot ? Vector3.one : _parent.lossyScale;
-                _localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+                // The scale along the object's own axes that keeps its world size, also when it
+                // is turned against a parent scaled unevenly.
+                Matrix4x4 local = IsRoot ? world : _parent.worldToLocalMatrix * world;
+                Quaternion back = Quaternion.Inverse(_localRotation);
+                _localScale = new Vector3((back * local.MultiplyVector(Vector3.right)).x, (back * local.MultiplyVector(Vector3.up)).y, (back * local.MultiplyVector(Vector3.forward)).z);
             }
             Host.Activated(gameObject);
-        }
-
-        private static float Div(float a, float b)
-        {
-            return b == 0 ? 0 : a / b;
         }
 
         internal void Attach(Transform p)
