@@ -10,6 +10,9 @@ namespace UnityEngine
         public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
         public float depth { get; set; }
+        /// <summary>Set by the scene: an orthographic camera sees orthographicSize above and below its centre at any distance.</summary>
+        public bool orthographic { get; set; }
+        public float orthographicSize { get; set; } = 5f;
         public float aspect { get { return (float)Screen.width / Screen.height; } }
         public int pixelWidth { get { return Screen.width; } }
         public int pixelHeight { get { return Screen.height; } }
@@ -43,7 +46,7 @@ namespace UnityEngine
         /// <summary>Half width and half height of the view at a distance in front of the camera.</summary>
         private Vector2 HalfExtents(float distance)
         {
-            float halfHeight = (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2) * distance;
+            float halfHeight = orthographic ? orthographicSize : (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2) * distance;
             return new Vector2(halfHeight * aspect, halfHeight);
         }
 
@@ -74,11 +77,11 @@ namespace UnityEngine
             return ViewportToWorldPoint(new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z));
         }
 
-        /// <summary>Ray from the near plane through the screen point.</summary>
+        /// <summary>Ray from the near plane through the screen point (along the view when orthographic).</summary>
         public Ray ScreenPointToRay(Vector3 position)
         {
             Vector3 origin = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
-            return new Ray(origin, origin - transform.position);
+            return new Ray(origin, orthographic ? transform.rotation * new Vector3(0, 0, 1) : origin - transform.position);
         }
 
         #endregion
