@@ -96,7 +96,7 @@ namespace BelveRo.Tests
                 Transform third = points[2].transform;
                 Vector3 before = third.position;
                 Vector3 moved = At(outline, 0.1f, 0.35f);
-                Drag(app, third, new Vector3(moved.x, moved.y, third.position.z));
+                Drag(app, third.position, new Vector3(moved.x, moved.y, third.position.z));
                 Assert.Equal(moved.x, third.position.x, 1);
 
                 // A tap on the first point ends the outline there and closes the area.
@@ -146,11 +146,11 @@ namespace BelveRo.Tests
         {
             using (AppScene app = AppScene.Boot())
             {
-                var products = new ProductsDA();
-                foreach (string name in new[] { "Berber", "Plush" })
+                // Seven carpets: one more than the scroller shows.
+                for (int i = 0; i < 7; i++)
                 {
-                    products.AddProduct(name, (int)FlooringType.Carpet, name + ".png", 1, DateTime.Now);
-                    File.WriteAllBytes(Path.Combine(DirectorBase.ImageDirectory, name + ".png"), new Texture2D(4, 4).EncodeToPNG());
+                    new ProductsDA().AddProduct("P" + i, (int)FlooringType.Carpet, "P" + i + ".png", i, DateTime.Now);
+                    File.WriteAllBytes(Path.Combine(DirectorBase.ImageDirectory, "P" + i + ".png"), new Texture2D(4, 4).EncodeToPNG());
                 }
                 var mesh = new WaypointContainerViewModel();
                 mesh.Verticies.AddRange(new[] { new Vector3(0, 0, 1), new Vector3(1, 0, 1), new Vector3(0, 1, 1) });
@@ -165,24 +165,34 @@ namespace BelveRo.Tests
                 // A product type fills the scroller and lays its first texture on the floor.
                 app.TapObject("btnTypeCarpet");
                 Renderer floor = app.Find("FlooringObject").renderer;
-                Assert.Equal("Berber.png", floor.material.mainTexture.name);
-                BelveRoToggleButton[] items = app.Find("ProductTextures").GetComponentsInChildren<BelveRoToggleButton>();
-                Assert.Equal(2, items.Length);
+                Assert.Equal("P0.png", floor.material.mainTexture.name);
+                Transform scroller = app.Find("ProductTextures");
+                BelveRoToggleButton[] items = scroller.GetComponentsInChildren<BelveRoToggleButton>();
+                Assert.Equal(7, items.Length);
                 Assert.True(items[0].Toggled);
-                Assert.Equal("Plush", items[1].transform.Find("Text").GetComponent<TextMesh>().text);
+                Assert.Equal("P1", items[1].transform.Find("Text").GetComponent<TextMesh>().text);
                 app.TapObject(items[1].transform);
-                Assert.Equal("Plush.png", floor.material.mainTexture.name);
+                Assert.Equal("P1.png", floor.material.mainTexture.name);
                 Assert.False(items[0].Toggled);
+
+                // A drag along the strip above the items scrolls them, no further than the list
+                // reaches past the scroller, and back no further than its start.
+                Vector3 first = items[0].transform.position;
+                float overhang = 7 * items[0].renderer.bounds.size.x - scroller.renderer.bounds.size.x;
+                Drag(app, At(scroller, 0.4f, 0.45f), At(scroller, -0.4f, 0.45f));
+                Assert.Equal(first.x - overhang, items[0].transform.position.x, 3);
+                Drag(app, At(scroller, -0.4f, 0.45f), At(scroller, 0.4f, 0.45f));
+                Assert.Equal(first.x, items[0].transform.position.x, 3);
 
                 app.TapObject("btnToolbox-Rotate");
                 Transform handle = app.Find("RotateHandle");
-                Drag(app, handle, At(app.Find("RotationTool"), 0.5f, 0));
+                Drag(app, handle.position, At(app.Find("RotationTool"), 0.5f, 0));
                 Assert.NotEqual(0f, floor.transform.localRotation.eulerAngles.y);
 
                 // Pressed mid-slider, then dragged to its top: the value goes 0.5 then 1, one degree.
                 app.TapObject("btnToolbox-Perspective");
                 Transform slider = app.Find("PerspectiveToolSlider");
-                Drag(app, slider, At(slider, 0, 0.6f));
+                Drag(app, slider.position, At(slider, 0, 0.6f));
                 Assert.Equal(1f, app.Get<UISliderBase>("PerspectiveToolSlider").Value);
                 Assert.Equal(359f, floor.transform.parent.localRotation.eulerAngles.x, 2);
 
@@ -203,7 +213,7 @@ namespace BelveRo.Tests
                 app.TapObject("btnToolbox-Header");
                 Assert.True(app.Get<UIGroupBase>("Group-Elements").Visible);
                 Assert.True(toolbox.position.y >= 1.00283f);
-                Drag(app, toolbox, At(view, 0, 0));
+                Drag(app, toolbox.position, At(view, 0, 0));
                 Assert.Equal(-2.54f, toolbox.position.x, 3);
                 Assert.Equal(1.00283f, toolbox.position.y, 3);
 
@@ -211,7 +221,7 @@ namespace BelveRo.Tests
                 Assert.Empty(app.Find("ProductTextures").GetComponentsInChildren<BelveRoToggleButton>());
                 Assert.Null(view.Find("Mesh-0"));
                 Assert.False(floor.enabled);
-                Assert.NotEqual("Plush.png", floor.material.mainTexture == null ? null : floor.material.mainTexture.name);
+                Assert.NotEqual("P1.png", floor.material.mainTexture == null ? null : floor.material.mainTexture.name);
                 Assert.False(app.Get<UIToggleButtonBase>("btnTypeCarpet").Toggled);
                 Assert.False(app.Get<UIToggleButtonBase>("btnToolbox-Zoom").Toggled);
                 Assert.False(app.Find("Camera").GetComponent<Camera>().enabled);
@@ -374,11 +384,11 @@ namespace BelveRo.Tests
         }
 
         /// <summary>
-        /// Presses on the object, moves to the world point, releases there: a frame each.
+        /// Presses at one world point, moves to the other, releases there: a frame each.
         /// </summary>
-        private static void Drag(AppScene app, Transform t, Vector3 world)
+        private static void Drag(AppScene app, Vector3 from, Vector3 world)
         {
-            Host.PointerDown(app.ScreenPoint(t));
+            Host.PointerDown(app.ScreenPoint(from));
             Host.RunFrame();
             Host.PointerMove(app.ScreenPoint(world));
             Host.RunFrame();
