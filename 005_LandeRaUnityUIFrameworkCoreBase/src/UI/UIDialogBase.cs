@@ -17,7 +17,7 @@ namespace LandeRa.Unity.UIFramework.UI
         private const string TRANSFORM_TRANSLATION_GROUP = "TranslationGroup";
 
         /// <summary>
-        /// Speed of the animation; the base moves the group this many units a second.
+        /// Speed of the opening, as the dialog's DoAnimation takes it.
         /// </summary>
         public float TranslateSpeed;
         /// <summary>
@@ -60,30 +60,10 @@ namespace LandeRa.Unity.UIFramework.UI
             base.Update();
             if (ShouldAnimateDialog) DoAnimation();
         }
-        //=========================================================================//
-        /// <summary>
-        /// One frame of the opening: the base moves the group straight to its place at
-        /// TranslateSpeed and ends the animation there.
-        /// </summary>
-        //=========================================================================//
+        // One frame of the opening, overridden by the dialogs that animate; it runs while
+        // ShouldAnimateDialog is set, and the dialog clears it when the opening has ended.
         protected virtual void DoAnimation()
         {
-            if (TranslationGroup == null)
-            {
-                ShouldAnimateDialog = false;
-                return;
-            }
-            Vector3 toFinal = FinalTranslatePosition - TranslationGroup.localPosition;
-            float step = TranslateSpeed * Time.deltaTime;
-            if (toFinal.magnitude <= step)
-            {
-                TranslationGroup.localPosition = FinalTranslatePosition;
-                ShouldAnimateDialog = false;
-            }
-            else
-            {
-                TranslationGroup.localPosition = TranslationGroup.localPosition + toFinal.normalized * step;
-            }
         }
     }
 }
