@@ -24,10 +24,13 @@ namespace Example
         {
             Application.persistentDataPath = Path.Combine(AppContext.BaseDirectory, "data");
 
-            // Built inactive and woken at once, as a scene loads.
+            // Built inactive and woken at once, as a scene loads; the UI is seen by an orthographic
+            // camera of size 1, away from the world origin.
             var root = new GameObject("UIRoot");
             root.SetActive(false);
-            Empty("UICamera", root.transform).AddComponent<Camera>();
+            Camera uiCamera = Empty("UICamera", root.transform).AddComponent<Camera>();
+            uiCamera.orthographic = true;
+            uiCamera.orthographicSize = 1;
             root.AddComponent<UI.UIRoot>();
             Empty("Director", root.transform).AddComponent<BelveRoDirector>().DatabaseFile = "BelveRo.db";
 
@@ -49,6 +52,7 @@ namespace Example
             Button("btnContinue", camera);
             Label("Message", camera);
             Child("BottomBar", camera, false).AddComponent<UI.UIPane>();
+            root.transform.position = new Vector3(-4.12f, 0, 0);
             root.SetActive(true);
 
             string screen = null;

@@ -28,6 +28,12 @@ namespace BelveRo.Tests
         /// the crossed axes that DirectorBase.RegisterView sizes them for.
         /// </summary>
         private static readonly Quaternion VIEW_ROTATION = Quaternion.LookRotation(Vector3.left, Vector3.back);
+        /// <summary>
+        /// Where the UI sits, seen by an orthographic camera of size 1: ToolboxDragController's x
+        /// bounds are measured around it, and the world origin, where ProductFill parks the
+        /// toolbox, is off screen.
+        /// </summary>
+        private static readonly Vector3 ROOT_POSITION = new Vector3(-4.12f, 0, 0);
         private const float THICKNESS = 0.2f;
         private const BindingFlags STATIC = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
         #endregion
@@ -225,7 +231,10 @@ namespace BelveRo.Tests
             var root = new GameObject("UIRoot");
             root.SetActive(false);
             Root = root.transform;
+            Root.position = ROOT_POSITION;
             UICamera = Make("UICamera", Root, false).AddComponent<Camera>();
+            UICamera.orthographic = true;
+            UICamera.orthographicSize = 1;
             root.AddComponent<UI.UIRoot>();
 
             Director = Make("Director", Root, false).AddComponent<BelveRoDirector>();
