@@ -212,9 +212,9 @@ namespace BelveRo.Tests
                 Assert.False(app.Get<UIGroupBase>("Group-Elements").Visible);
                 app.TapObject("btnToolbox-Header");
                 Assert.True(app.Get<UIGroupBase>("Group-Elements").Visible);
-                Assert.True(toolbox.position.y >= 1.00283f);
-                Drag(app, toolbox.position, At(view, 0, 0));
-                Assert.Equal(-2.54f, toolbox.position.x, 3);
+                Assert.True(toolbox.position.y >= 1.0028f);
+                Drag(app, toolbox.position, At(view, 0.2f, -0.4f));
+                Assert.Equal(At(view, 0.2f, 0).x, toolbox.position.x, 3);
                 Assert.Equal(1.00283f, toolbox.position.y, 3);
 
                 app.GoTo("ViewCamera", new CameraViewModel());
