@@ -67,6 +67,18 @@ namespace BelveRo.Tests
         }
 
         [Fact]
+        public void CameraOpensTheMainMenuOnStartWhenThatSettingIsOn()
+        {
+            using (AppScene app = AppScene.Boot())
+            {
+                new SettingsDA().SetShowMenuOnStart(true);
+                app.GoTo("ViewCamera", new CameraViewModel());
+
+                Assert.Equal("DialogMainMenu", app.Current);
+            }
+        }
+
+        [Fact]
         public void OutlineDrawsUndoesAndClearsAreasAndHandsTheClosedOnesToProductFill()
         {
             using (AppScene app = AppScene.Boot())
