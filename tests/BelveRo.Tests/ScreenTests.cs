@@ -88,6 +88,9 @@ namespace BelveRo.Tests
                 app.TapObject("btnStart");
                 Transform outline = app.Find("ViewOutline");
 
+                // Clear All right after entering leaves area mode on, so the taps below draw.
+                app.TapObject("btnClearAll");
+
                 // Done is disabled while no area can continue, and a disabled button ignores taps.
                 Assert.Equal(State.Disabled, app.Get<UIButtonBase>("btnDone").State);
                 app.TapObject("btnDone");

@@ -83,7 +83,7 @@ namespace Assets.Code
             };
 
             // Clearing destroys every area and empties the history, so nothing cleared can be
-            // undone; the click puts the area button back on.
+            // undone; the area button is set off first, so the click always puts it back on.
             Button[BUTTON_CLEAR_ALL].OnClick = ()=>{
                 foreach (WaypointContainerController container in _containers) 
                     Destroy(container.transform.gameObject);
@@ -95,6 +95,7 @@ namespace Assets.Code
                 _currentArea = null;
 
                 _currentAction = ActionType.AddNewArea;
+                _btnAddArea.Toggled = false;
                 _btnAddArea.Click(Vector2.zero);
 
             };
