@@ -123,8 +123,14 @@ public static class NativeViews
 
         public static void Play(string file)
         {
+            string path = new Uri(file).LocalPath;
+            if (!System.IO.File.Exists(path))
+            {
+                Debug.LogError("Movie player: no movie at " + file);
+                return;
+            }
             File = file;
-            Debug.Log("Movie player plays " + file);
+            Debug.Log("Movie player plays " + file + " (" + new FileInfo(path).Length + " bytes)");
         }
     }
 }

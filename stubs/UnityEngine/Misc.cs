@@ -276,10 +276,16 @@ namespace UnityEngine
     /// <summary>Phone-only calls.</summary>
     public static class Handheld
     {
-        /// <summary>Prints the movie it would play full screen.</summary>
+        /// <summary>Opens the movie in the streaming assets and prints what it plays full screen.</summary>
         public static void PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode)
         {
-            Host.Print("Handheld.PlayFullScreenMovie: " + path + " (" + controlMode + ")");
+            string file = Path.Combine(Application.streamingAssetsPath, path);
+            if (!File.Exists(file))
+            {
+                Debug.LogError("Handheld.PlayFullScreenMovie: no movie at " + file);
+                return;
+            }
+            Host.Print("Handheld.PlayFullScreenMovie: " + path + " (" + controlMode + ", " + new FileInfo(file).Length + " bytes)");
         }
     }
 }

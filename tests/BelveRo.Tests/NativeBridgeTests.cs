@@ -135,7 +135,7 @@ namespace BelveRo.Tests
                 app.TapObject("btnTutorial");
 
                 Assert.Equal("ViewMovie", app.Current);
-                Assert.Contains(Host.Output, line => line.StartsWith("Handheld.PlayFullScreenMovie: tutorial.mp4"));
+                Assert.Contains(Host.Output, line => line == "Handheld.PlayFullScreenMovie: tutorial.mp4 (Minimal, 24 bytes)");
 
                 // The player puts the app in the background without ending it; on return the
                 // movie view steps back.
