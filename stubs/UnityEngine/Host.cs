@@ -399,6 +399,14 @@ namespace UnityEngine
             RunFrame();
         }
 
+        /// <summary>A key pressed for one frame, then one more frame.</summary>
+        public static void PressKey(KeyCode key)
+        {
+            Input.PressKey(key);
+            RunFrame();
+            RunFrame();
+        }
+
         /// <summary>Calls OnApplicationPause(bool) on the behaviours of active objects that declare it.</summary>
         public static void Pause(bool paused)
         {

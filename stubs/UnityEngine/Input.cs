@@ -1,5 +1,6 @@
 // Plain stand-in for the Unity engine, written for this project's callers:
-// Input (mouse button 0 and touches), fed by Host.PointerDown/Move/Up and Host.SetTouches.
+// Input (mouse button 0, touches and key presses), fed by Host.PointerDown/Move/Up, Host.SetTouches
+// and Host.PressKey.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -22,6 +23,12 @@ namespace UnityEngine
         public TouchPhase phase { get; set; }
     }
 
+    /// <summary>The keys called; Escape is Android's back key.</summary>
+    public enum KeyCode
+    {
+        Escape = 27
+    }
+
     /// <summary>Pointer and touch state of the current frame.</summary>
     public static class Input
     {
@@ -29,11 +36,13 @@ namespace UnityEngine
         private static Vector2 _pressPosition;
         private static bool _held, _down, _up, _multi;
         private static readonly List<Touch> _touches = new List<Touch>();
+        private static readonly HashSet<KeyCode> _keysDown = new HashSet<KeyCode>();
 
         public static Vector3 mousePosition { get { return _mouse; } }
         public static bool GetMouseButtonDown(int button) { return button == 0 && _down; }
         public static bool GetMouseButton(int button) { return button == 0 && (_held || _down); }
         public static bool GetMouseButtonUp(int button) { return button == 0 && _up; }
+        public static bool GetKeyDown(KeyCode key) { return _keysDown.Contains(key); }
 
         public static int touchCount { get { return _touches.Count; } }
         public static Touch[] touches { get { return _touches.ToArray(); } }
@@ -61,6 +70,11 @@ namespace UnityEngine
             }
         }
 
+        internal static void PressKey(KeyCode key)
+        {
+            _keysDown.Add(key);
+        }
+
         internal static void Release(Vector2 pos)
         {
             _mouse = pos;
@@ -83,11 +97,12 @@ namespace UnityEngine
             _multi = touches.Length > 0;
         }
 
-        /// <summary>Down/Up last one frame; the single touch moves on to Stationary, or goes once Ended.</summary>
+        /// <summary>Down/Up and key presses last one frame; the single touch moves on to Stationary, or goes once Ended.</summary>
         internal static void EndFrame()
         {
             _down = false;
             _up = false;
+            _keysDown.Clear();
             if (!_multi && _touches.Count == 1)
             {
                 Touch t = _touches[0];
@@ -105,6 +120,7 @@ namespace UnityEngine
             _pressPosition = Vector2.zero;
             _held = _down = _up = _multi = false;
             _touches.Clear();
+            _keysDown.Clear();
         }
     }
 }

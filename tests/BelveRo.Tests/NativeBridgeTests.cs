@@ -115,7 +115,8 @@ namespace BelveRo.Tests
                 app.TapObject("btnHelp");
                 NativeViews.WebView.FollowLink(HELP + "/faq");
 
-                app.TapObject("btnBack");
+                // The phone's back key and the bar's back button step back alike.
+                Host.PressKey(KeyCode.Escape);
                 Assert.Equal("ViewWeb", app.Current);
                 Assert.Equal(HELP, NativeViews.WebView.Url);
 

@@ -328,12 +328,12 @@ namespace BelveRo.Tests
         }
 
         [Fact]
-        public void BackOnCameraOpensExitWhoseCancelReturnsAndOkQuits()
+        public void BackKeyOnCameraOpensExitWhoseCancelReturnsAndOkQuits()
         {
             using (AppScene app = AppScene.Boot())
             {
                 app.GoTo("ViewCamera", new CameraViewModel());
-                app.Navigation.PreviousView();
+                Host.PressKey(KeyCode.Escape);
                 Assert.Equal("DialogExit", app.Current);
                 Assert.Equal(DirectorBase.CAMERA_DISTANCE_FROM_PANEL, app.Find("ViewCamera").localPosition.z);
 
@@ -341,7 +341,7 @@ namespace BelveRo.Tests
                 Assert.Equal("ViewCamera", app.Current);
                 Assert.False(Application.HasQuit);
 
-                app.Navigation.PreviousView();
+                Host.PressKey(KeyCode.Escape);
                 app.TapObject("btnOk");
                 Assert.True(Application.HasQuit);
             }

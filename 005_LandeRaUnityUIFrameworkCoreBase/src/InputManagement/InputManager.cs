@@ -9,8 +9,9 @@ namespace LandeRa.Unity.UIFramework.Core.InputManagement
     //=========================================================================//
     /// <summary>
     /// Turns the pointer into clicks and drags on the object under it, seen through the UI
-    /// root's camera, and two touches into a pinch on the current view. Positions handed to
-    /// clicks and drags are the pointer's world x/y at the depth where the object was hit.
+    /// root's camera, two touches into a pinch on the current view, and the phone's back key
+    /// into a step back in the navigation. Positions handed to clicks and drags are the
+    /// pointer's world x/y at the depth where the object was hit.
     /// </summary>
     //=========================================================================//
     public class InputManager : MonoBehaviour
@@ -26,6 +27,9 @@ namespace LandeRa.Unity.UIFramework.Core.InputManagement
         public void Update()
         {
             if (_camera == null) _camera = BaseObj.FindInterfaceObject<IRoot>(transform, true).Camera;
+
+            // Android's back key arrives as Escape.
+            if (Input.GetKeyDown(KeyCode.Escape)) DirectorBase.Navigation.PreviousView();
 
             if (Input.touchCount >= 2)
             {
