@@ -20,9 +20,6 @@ public static class NativeViews
 
         public static bool IsOpen { get; private set; }
         public static int Top { get; private set; }
-        public static int Bottom { get; private set; }
-        public static int Left { get; private set; }
-        public static int Right { get; private set; }
 
         /// <summary>
         /// The page shown, null while closed.
@@ -42,9 +39,6 @@ public static class NativeViews
             _pages.Add(url);
             _fittedPage = null;
             Top = top;
-            Bottom = bottom;
-            Left = left;
-            Right = right;
             IsOpen = true;
             Debug.Log(string.Format("Web view shows {0} (margins top {1}, bottom {2}, left {3}, right {4})", url, top, bottom, left, right));
         }
@@ -97,8 +91,6 @@ public static class NativeViews
     {
         public static string Title { get; private set; }
         public static string File { get; private set; }
-        public static string Body { get; private set; }
-        public static string Subject { get; private set; }
 
         public static void Share(string title, string file, string body, string subject)
         {
@@ -108,19 +100,15 @@ public static class NativeViews
             }
             Title = title;
             File = file;
-            Body = body;
-            Subject = subject;
             Debug.Log(string.Format("Share sheet \"{0}\": {1} ({2})", title, file, body));
         }
     }
 
     /// <summary>
-    /// The full-screen movie player, holding the file last played.
+    /// The full-screen movie player.
     /// </summary>
     public static class MoviePlayer
     {
-        public static string File { get; private set; }
-
         public static void Play(string file)
         {
             string path = new Uri(file).LocalPath;
@@ -129,7 +117,6 @@ public static class NativeViews
                 Debug.LogError("Movie player: no movie at " + file);
                 return;
             }
-            File = file;
             Debug.Log("Movie player plays " + file + " (" + new FileInfo(path).Length + " bytes)");
         }
     }

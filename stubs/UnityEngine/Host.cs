@@ -22,15 +22,11 @@ namespace UnityEngine
         private static readonly List<Coroutine> _waiting = new List<Coroutine>();
         private static readonly List<Coroutine> _endOfFrame = new List<Coroutine>();
         private static readonly List<string> _output = new List<string>();
-        private static readonly List<GuiCall> _gui = new List<GuiCall>();
         private static readonly Dictionary<string, MethodInfo> _methods = new Dictionary<string, MethodInfo>();
         private static FrameContext _context = new FrameContext();
 
         /// <summary>Lines the engine printed (Debug, Application.Quit, Handheld) since the last Reset.</summary>
         public static IList<string> Output { get { return _output.AsReadOnly(); } }
-
-        /// <summary>What GUI.Box/Button/Label drew in the last frame's OnGUI.</summary>
-        public static IList<GuiCall> GuiCalls { get { return _gui.AsReadOnly(); } }
 
         internal static void Print(string line, bool error = false)
         {
@@ -39,11 +35,6 @@ namespace UnityEngine
                 _output.Add(line);
             }
             (error ? Console.Error : Console.Out).WriteLine(line);
-        }
-
-        internal static void RecordGui(GuiCall call)
-        {
-            _gui.Add(call);
         }
 
         #endregion
@@ -70,7 +61,6 @@ namespace UnityEngine
                     }
                 }
                 Resume(_waiting);
-                _gui.Clear();
                 foreach (MonoBehaviour mb in Running())
                 {
                     if (mb.started && mb.isActiveAndEnabled)
@@ -127,7 +117,6 @@ namespace UnityEngine
             _waiting.Clear();
             _endOfFrame.Clear();
             _output.Clear();
-            _gui.Clear();
             _context = new FrameContext();
             Time.time = 0;
             Time.frameCount = 0;

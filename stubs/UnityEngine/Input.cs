@@ -19,7 +19,6 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -57,16 +56,15 @@ namespace UnityEngine
             _pressPosition = pos;
             _held = true;
             _down = true;
-            Single(pos, Vector2.zero, TouchPhase.Began);
+            Single(pos, TouchPhase.Began);
         }
 
         internal static void Move(Vector2 pos)
         {
-            Vector2 delta = pos - (Vector2)_mouse;
             _mouse = pos;
             if (_held && !_multi)
             {
-                Single(pos, delta, _touches.Count > 0 && _touches[0].phase == TouchPhase.Began ? TouchPhase.Began : TouchPhase.Moved);
+                Single(pos, _touches.Count > 0 && _touches[0].phase == TouchPhase.Began ? TouchPhase.Began : TouchPhase.Moved);
             }
         }
 
@@ -80,14 +78,14 @@ namespace UnityEngine
             _mouse = pos;
             _held = false;
             _up = true;
-            Single(pos, Vector2.zero, TouchPhase.Ended);
+            Single(pos, TouchPhase.Ended);
         }
 
-        private static void Single(Vector2 pos, Vector2 delta, TouchPhase phase)
+        private static void Single(Vector2 pos, TouchPhase phase)
         {
             _multi = false;
             _touches.Clear();
-            _touches.Add(new Touch { fingerId = 0, position = pos, deltaPosition = delta, phase = phase });
+            _touches.Add(new Touch { fingerId = 0, position = pos, phase = phase });
         }
 
         internal static void SetTouches(Touch[] touches)

@@ -169,11 +169,6 @@ namespace UnityEngine
             Host.Print(message == null ? "Null" : message.ToString());
         }
 
-        public static void LogWarning(object message)
-        {
-            Host.Print("Warning: " + message);
-        }
-
         public static void LogError(object message)
         {
             Host.Print("Error: " + message, true);
@@ -213,15 +208,6 @@ namespace UnityEngine
         public byte[] bytes { get { return isDone && !_task.IsFaulted ? _task.Result : new byte[0]; } }
     }
 
-    /// <summary>One GUI element drawn in an OnGUI.</summary>
-    public sealed class GuiCall
-    {
-        public string Kind { get; internal set; }
-        public Rect Rect { get; internal set; }
-        public string Text { get; internal set; }
-        public GUIStyle Style { get; internal set; }
-    }
-
     public class GUIStyleState
     {
         public Texture2D background { get; set; }
@@ -234,34 +220,26 @@ namespace UnityEngine
         public GUIStyleState onNormal { get; set; } = new GUIStyleState();
     }
 
-    /// <summary>Immediate-mode GUI: GUI coordinates have y from the top of the screen.</summary>
+    /// <summary>Immediate-mode GUI: nothing is drawn; GUI coordinates have y from the top of the screen.</summary>
     public static class GUI
     {
         public static void Box(Rect position, string text, GUIStyle style)
         {
-            Draw("Box", position, text, style);
         }
 
         public static void Label(Rect position, string text, GUIStyle style)
         {
-            Draw("Label", position, text, style);
         }
 
         /// <summary>True when the pointer, pressed inside the rect, is released inside it in this frame.</summary>
         public static bool Button(Rect position, string text, GUIStyle style)
         {
-            Draw("Button", position, text, style);
             return Input.GetMouseButtonUp(0) && position.Contains(ToGui(Input.mousePosition)) && position.Contains(ToGui(Input.pressPosition));
         }
 
         private static Vector2 ToGui(Vector2 screen)
         {
             return new Vector2(screen.x, Screen.height - screen.y);
-        }
-
-        private static void Draw(string kind, Rect position, string text, GUIStyle style)
-        {
-            Host.RecordGui(new GuiCall { Kind = kind, Rect = position, Text = text, Style = style });
         }
     }
 

@@ -119,11 +119,6 @@ namespace UnityEngine
         {
             _positions[index] = position;
         }
-
-        public Vector3 GetPosition(int index)
-        {
-            return _positions[index];
-        }
     }
 
     public class MeshFilter : Component
