@@ -1,10 +1,10 @@
 // Plain stand-in for the Unity engine, written for this project's callers:
-// Camera, a perspective projection looking along its transform's +z over the whole screen.
+// Camera, a perspective (or orthographic) projection looking along its transform's +z over the whole screen.
 using System;
 
 namespace UnityEngine
 {
-    /// <summary>Perspective camera; fieldOfView is vertical, aspect follows the screen.</summary>
+    /// <summary>Perspective camera unless set orthographic; fieldOfView is vertical, aspect follows the screen.</summary>
     public class Camera : Behaviour
     {
         public float fieldOfView { get; set; } = 60f;

@@ -53,21 +53,9 @@ namespace UnityEngine
                 Time.frameCount++;
                 _context.Pump();
                 RunStarts();
-                foreach (MonoBehaviour mb in Running())
-                {
-                    if (mb.started && mb.isActiveAndEnabled)
-                    {
-                        Send(mb, "Update");
-                    }
-                }
+                SendToStarted("Update");
                 Resume(_waiting);
-                foreach (MonoBehaviour mb in Running())
-                {
-                    if (mb.started && mb.isActiveAndEnabled)
-                    {
-                        Send(mb, "OnGUI");
-                    }
-                }
+                SendToStarted("OnGUI");
                 Resume(_endOfFrame);
                 foreach (Object o in _pendingDestroy.ToArray())
                 {
@@ -155,6 +143,18 @@ namespace UnityEngine
                 }
             }
             return list;
+        }
+
+        /// <summary>Calls the message on the started, enabled behaviours of active objects.</summary>
+        private static void SendToStarted(string message)
+        {
+            foreach (MonoBehaviour mb in Running())
+            {
+                if (mb.started && mb.isActiveAndEnabled)
+                {
+                    Send(mb, message);
+                }
+            }
         }
 
         private static void RunStarts()
