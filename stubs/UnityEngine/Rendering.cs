@@ -139,10 +139,32 @@ namespace UnityEngine
             name = string.Empty;
         }
 
-        public Vector3[] vertices { get { return (Vector3[])_vertices.Clone(); } set { _vertices = (Vector3[])value.Clone(); } }
+        /// <summary>
+        /// As in Unity, an array with fewer vertices than the triangles use is refused with an error.
+        /// </summary>
+        public Vector3[] vertices
+        {
+            get { return (Vector3[])_vertices.Clone(); }
+            set
+            {
+                if (Array.Exists(_triangles, t => t >= value.Length))
+                {
+                    Debug.LogError("Mesh.vertices is too small: the triangles use more vertices.");
+                    return;
+                }
+                _vertices = (Vector3[])value.Clone();
+            }
+        }
         public Vector3[] normals { get { return (Vector3[])_normals.Clone(); } }
         public int[] triangles { get { return (int[])_triangles.Clone(); } set { _triangles = (int[])value.Clone(); } }
         public Bounds bounds { get; set; }
+
+        public void Clear()
+        {
+            _vertices = new Vector3[0];
+            _normals = new Vector3[0];
+            _triangles = new int[0];
+        }
 
         /// <summary>
         /// Per-vertex normals: the normalized sum of the faces' cross(b - a, c - a), so a triangle

@@ -157,6 +157,54 @@ namespace BelveRo.Tests
         }
 
         [Fact]
+        public void OutlineUndoActsOnTheAreaEachEntryRecordedAndForgetsDeletedOutlines()
+        {
+            using (AppScene app = AppScene.Boot())
+            {
+                var model = new OutlineViewModel { TextureBuffer = new Texture2D(8, 8), DeletePreviousOutlines = true };
+                app.GoTo("ViewOutline", model);
+                app.TapObject("btnStart");
+                Transform outline = app.Find("ViewOutline");
+                TapAt(app, At(outline, 0, -0.2f));
+
+                // A new picture deletes the outlines; undo then finds nothing left to take back.
+                model.DeletePreviousOutlines = true;
+                app.GoTo("ViewOutline", model);
+                app.TapObject("btnStart");
+                app.TapObject("btnUndo");
+                TapAt(app, At(outline, -0.2f, 0));
+                TapAt(app, At(outline, 0.2f, 0));
+                TapAt(app, At(outline, 0, 0.3f));
+                WaypointContainerController first = Assert.Single(outline.GetComponentsInChildren<WaypointContainerController>());
+                Waypoint[] points = first.GetComponentsInChildren<Waypoint>();
+                TapAt(app, points[0].transform.position);
+                Mesh mesh = first.transform.Find("GeneratedMesh").GetComponent<MeshFilter>().mesh;
+                Assert.Equal(3, mesh.vertices.Length);
+
+                // With a second area begun, a point inserted on the first area's line is undone
+                // there, and the first area's mesh loses it again.
+                app.TapObject("btnAddNewArea");
+                TapAt(app, At(outline, 0, -0.2f));
+                TapAt(app, At(outline, 0, 0));
+                Assert.Equal(4, mesh.vertices.Length);
+                app.TapObject("btnUndo");
+                Assert.Equal(3, mesh.vertices.Length);
+                Assert.DoesNotContain(Host.Output, line => line.Contains("Mesh.vertices"));
+
+                // A move in the first area, a third area: undoing all three removes the second area.
+                Drag(app, points[2].transform.position, At(outline, 0.1f, 0.35f));
+                app.TapObject("btnAddNewArea");
+                TapAt(app, At(outline, 0.3f, -0.3f));
+                for (int i = 0; i < 3; i++)
+                {
+                    app.TapObject("btnUndo");
+                }
+                app.Frames(1);
+                Assert.Same(first, Assert.Single(outline.GetComponentsInChildren<WaypointContainerController>()));
+            }
+        }
+
+        [Fact]
         public void ProductFillLaysTexturesTurnsTiltsZoomsMovesTheToolboxAndClearsOnLeaving()
         {
             using (AppScene app = AppScene.Boot())

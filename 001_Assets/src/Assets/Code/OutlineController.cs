@@ -235,6 +235,7 @@ namespace Assets.Code
             }
 
             _containers = new List<WaypointContainerController>();
+            _historyStack = new Stack<ActionHistoryItem>();
             _removedAllOutlines = true;
             _viewModel.DeletePreviousOutlines = false;
         }
@@ -276,10 +277,9 @@ namespace Assets.Code
             var lastItem = _historyStack.Pop();
             switch (lastItem.ActionType) {
                 case ActionType.AddNewArea:
-                    // Removes _currentArea, which is assumed to be the area this history entry
-                    // recorded.
-                    _containers.Remove(_currentArea);
-                    Destroy(_currentArea.gameObject);
+                    // Removes the area this history entry recorded.
+                    _containers.Remove(lastItem.Container);
+                    Destroy(lastItem.Container.gameObject);
                     // Turns the add-area toggle back on so the next click starts a new area.
                     _btnAddArea.Click(Vector3.zero);
 
@@ -369,12 +369,12 @@ namespace Assets.Code
             }
         }
 
-        private void AddObjectToHistory(Transform obj, ActionType actionType) {
+        private void AddObjectToHistory(Transform obj, ActionType actionType, WaypointContainerController container = null) {
             _historyStack.Push(
                 new ActionHistoryItem() {
                     Object = obj,
                     ActionType = actionType,
-                    Container = _currentArea
+                    Container = container ?? _currentArea
                 });
         }
 
@@ -394,7 +394,7 @@ namespace Assets.Code
             var newWaypoint = gameObj.transform.GetComponent<Waypoint>();
              
             waypoint.ParentController.InsertNewWaypoint(waypoint, newWaypoint);
-            AddObjectToHistory(newWaypoint.transform, ActionType.AddNewPoint);
+            AddObjectToHistory(newWaypoint.transform, ActionType.AddNewPoint, waypoint.ParentController as WaypointContainerController);
         }
 
         /// <summary>

@@ -223,11 +223,14 @@ namespace Assets.Code
                 return;
 
             _waypoints.Remove(waypoint);
-            var lastWaypoint = _waypoints[_waypoints.Count - 1].transform;
+            if (_waypoints.Count > 0)
+            {
+                var lastWaypoint = _waypoints[_waypoints.Count - 1].transform;
 
-            // The new last point has no successor, so its line end is set to its own position,
-            // which collapses its line.
-            _waypoints[_waypoints.Count - 1].SetLineEndPoint(lastWaypoint.transform.position);
+                // The new last point has no successor, so its line end is set to its own position,
+                // which collapses its line.
+                _waypoints[_waypoints.Count - 1].SetLineEndPoint(lastWaypoint.transform.position);
+            }
 
             Destroy(waypoint.gameObject);
             // Re-checks closure, which hides the mesh if the outline is no longer closed.
@@ -262,6 +265,8 @@ namespace Assets.Code
 
             var tr = new Triangulator(triangles.ToArray());
 
+            // Cleared first, so fewer vertices than the old triangles used are not refused.
+            _mesh.Clear();
             _mesh.vertices = verticies.ToArray();
             _mesh.triangles = tr.Triangulate();
             _mesh.RecalculateNormals();
