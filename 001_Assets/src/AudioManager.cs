@@ -32,7 +32,7 @@ public static class AudioManager
         {
             foreach (var gameObj in _audioSources)
             {
-                if (gameObj.audio.clip.name.ToLower() == source)
+                if (gameObj.audio.clip != null && gameObj.audio.clip.name.ToLower() == source)
                 {
                     gameObj.audio.Stop();
                 }
@@ -57,7 +57,7 @@ public static class AudioManager
     {
         foreach (var gameObj in _audioSources)
         {
-            if (gameObj.audio.clip.name.ToLower() != ignoreSource.ToLower())
+            if (gameObj.audio.clip == null || gameObj.audio.clip.name.ToLower() != ignoreSource.ToLower())
             {
                 gameObj.audio.Stop();
             }
@@ -157,9 +157,9 @@ public static class AudioManager
             }
 
             audioCmpt.minDistance = _minDistance;
-            // The already assigned clip is kept when its name matches, to skip a reload. This
-            // reads the existing clip's name, so it needs a clip to be set.
-            audioCmpt.clip = audioCmpt.clip.name.ToLower() == source.ToLower() ? audioCmpt.clip : Resources.Load(source, typeof(AudioClip)) as AudioClip;
+            // The already assigned clip is kept when its name matches, to skip a reload; a source
+            // whose clip did not load gets the clip loaded.
+            audioCmpt.clip = audioCmpt.clip != null && audioCmpt.clip.name.ToLower() == source.ToLower() ? audioCmpt.clip : Resources.Load(source, typeof(AudioClip)) as AudioClip;
             audioCmpt.playOnAwake = true;
             audioCmpt.loop = _loopAudio;
             audioCmpt.volume = _volume;
@@ -180,7 +180,7 @@ public static class AudioManager
                 return;
             }
 
-            GameObject freeSource = _audioSources.FirstOrDefault(x => (!x.audio.isPlaying && x.audio.clip.name.ToLower() == source.ToLower()));
+            GameObject freeSource = _audioSources.FirstOrDefault(x => (!x.audio.isPlaying && x.audio.clip != null && x.audio.clip.name.ToLower() == source.ToLower()));
 
             if (freeSource == null)
             {

@@ -137,6 +137,11 @@ namespace BelveRo.Tests
             AudioManager.Play("camera");
             Assert.Equal(2, Sources().Length);
             Assert.Single(Sources(), s => s.isPlaying);
+
+            // A clip that does not load leaves its source idle in the pool, for the next play.
+            AudioManager.Play("missing");
+            AudioManager.Play("camera");
+            Assert.Equal(2, Sources().Length);
         }
 
         [Fact]
