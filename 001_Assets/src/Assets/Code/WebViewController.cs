@@ -67,7 +67,10 @@ namespace Assets.Code
         public override void OnViewBlur()
         {
             base.OnViewBlur();
-            // Leaving this view allows the app to exit again.
+            // Leaving this view closes the web view, stops its resizing and allows the app to
+            // exit again.
+            _native.CloseInAppWebView();
+            _native = null;
             BelveRoDirector.ShouldExitApplication = true;
         }
 
@@ -76,7 +79,7 @@ namespace Assets.Code
             base.Update();
             if (_native != null)
             {
-                // Runs every frame once the web view has been opened.
+                // Runs every frame while the web view is open.
                 _native.InAppWebViewResizeToPageContent();
             }
         }
