@@ -26,7 +26,7 @@ namespace BelveRo.Tests
             using (AppScene app = OpenProductFill())
             {
                 // The rect runs from the type bar's bottom edge to the texture strip's top edge,
-                // in pixels from the screen top; the picture is half the top margin shorter.
+                // in pixels from the screen top; the picture is that rect.
                 float top = Screen.height - app.ScreenPoint(app.Find("ProductTypesBG").renderer.bounds.min).y;
                 float bottom = Screen.height - app.ScreenPoint(app.Find("ProductTextures").renderer.bounds.max).y;
                 app.TapObject("btnToolbox-Save");
@@ -36,7 +36,7 @@ namespace BelveRo.Tests
                 Assert.Equal(file, new Native().GetLastSavedScreenshotPath());
                 byte[] png = File.ReadAllBytes(file);
                 Assert.Equal(Screen.width, BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(16)));
-                Assert.InRange(BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(20)), bottom - 1.5f * top - 1, bottom - 1.5f * top + 1);
+                Assert.InRange(BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(20)), bottom - top - 1, bottom - top + 1);
 
                 app.TapObject("btnExit");
                 Assert.Equal("ViewProductFill", app.Current);

@@ -465,12 +465,10 @@ namespace Assets.Code
             // tools and moved toolbox would not yet be reflected in the back buffer.
             yield return new WaitForEndOfFrame();
 
-            // Height subtracts half the top margin from the rect height, so the buffer can be
-            // shorter than the rect passed to ReadPixels; width and height are rounded up to whole
-            // pixels.
+            // The buffer is the size of the rect passed to ReadPixels, rounded up to whole pixels.
             Texture2D textureBuffer = new Texture2D(
                 Mathf.CeilToInt(_screenshotRect.width),
-                Mathf.CeilToInt(_screenshotRect.height) - _topMargin/2);
+                Mathf.CeilToInt(_screenshotRect.height));
 
             textureBuffer.ReadPixels(_screenshotRect, 0, 0);
             textureBuffer.Apply();
