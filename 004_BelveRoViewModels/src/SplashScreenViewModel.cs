@@ -102,27 +102,40 @@ namespace BelveRo.ViewModels
                                                     }
 
                                                     var productsFromService = new List<Product>();
-                                                    var json = JSON.Parse(e.Result);
-                                                    for (int i = 0; i < json.Count; i++)
+                                                    // Names of every listed file, so a row is kept while its file is listed, even when the
+                                                    // entry cannot be read.
+                                                    var listedNames = new List<string>();
+                                                    try
                                                     {
-                                                        var filenameParts = Path.GetFileNameWithoutExtension(json[i][JSON_FILENAME].Value).Split('-');
-                                                        if (filenameParts.Count() < 3)
+                                                        var json = JSON.Parse(e.Result);
+                                                        for (int i = 0; i < json.Count; i++)
                                                         {
-                                                            continue;
-                                                        }
-                                                        else
-                                                        {
-                                                            try
+                                                            var filenameParts = Path.GetFileNameWithoutExtension(json[i][JSON_FILENAME].Value).Split('-');
+                                                            listedNames.Add(filenameParts[0]);
+                                                            if (filenameParts.Count() < 3)
                                                             {
-                                                                productsFromService.Add(new Product(-1,
-                                                                                                    filenameParts[0],
-                                                                                                    (int)Enum.Parse(typeof(FlooringType), filenameParts[1]),
-                                                                                                    (string)json[i][JSON_FILENAME],
-                                                                                                    int.Parse(filenameParts[2]),
-                                                                                                    (string)json[i][JSON_MODIFIED_DATE]));
+                                                                continue;
                                                             }
-                                                            catch { }
+                                                            else
+                                                            {
+                                                                try
+                                                                {
+                                                                    productsFromService.Add(new Product(-1,
+                                                                                                        filenameParts[0],
+                                                                                                        (int)Enum.Parse(typeof(FlooringType), filenameParts[1]),
+                                                                                                        (string)json[i][JSON_FILENAME],
+                                                                                                        int.Parse(filenameParts[2]),
+                                                                                                        (string)json[i][JSON_MODIFIED_DATE]));
+                                                                }
+                                                                catch { }
+                                                            }
                                                         }
+                                                    }
+                                                    catch
+                                                    {
+                                                        // A list that is not the expected JSON ends the check as a failed call does.
+                                                        HasUpdatedTextures = true;
+                                                        return;
                                                     }
 
                                                     ProductsDA productDA = new ProductsDA();
@@ -131,8 +144,7 @@ namespace BelveRo.ViewModels
 
                                                     currentProducts.ForEach(x =>
                                                                                 {
-                                                                                    var product = productsFromService.FirstOrDefault(y => y.ProductName == x.ProductName);
-                                                                                    if (product == null)
+                                                                                    if (!listedNames.Contains(x.ProductName))
                                                                                         productDA.RemoveProduct(x.ProductID);
                                                                                 });
 
@@ -158,9 +170,8 @@ namespace BelveRo.ViewModels
                                                                                         {
                                                                                             textureWebClient.DownloadDataCompleted += (s, ev) =>
                                                                                                                                             {
-                                                                                                                                                if (ev.Cancelled || ev.Error != null)
-                                                                                                                                                    return;
-                                                                                                                                                else
+                                                                                                                                                // A failed download adds no row but is still counted, so the check ends.
+                                                                                                                                                if (!ev.Cancelled && ev.Error == null)
                                                                                                                                                 {
                                                                                                                                                     File.WriteAllBytes(texturePath + x.Texture, ev.Result);
                                                                                                                                                     currentProducts.FindAll(y => y.ProductName == productToAdd.ProductName).ForEach(y => productDA.RemoveProduct(y.ProductID));

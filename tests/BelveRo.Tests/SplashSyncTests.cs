@@ -117,6 +117,33 @@ namespace BelveRo.Tests
             Assert.Equal(new[] { "Berber" }, new ProductsDA().GetTexturesForType((int)FlooringType.Carpet).Keys);
         }
 
+        [Fact]
+        public void NextStart_EndsAndKeepsListedRowsDespiteAnUnknownTypeAFailedDownloadOrABadList()
+        {
+            Sync();
+            File.Move(Path.Combine(_folder, "Berber-Carpet-1.png"), Path.Combine(_folder, "Berber-Shag-1.png"));
+            Sync();
+            Assert.Equal(new[] { "Berber Carpet 1", "Oak Plank Hardwood 1", "Slate Tile 2" }, Rows());
+
+            // A service that lists a texture it does not have, then answers with no JSON.
+            string list = "[{\"Filename\":\"Sisal-Carpet-1.png\",\"ModifiedDate\":\"2026-01-01\"}]";
+            WebApplication other = WebApplication.Create(new[] { "--urls", "http://127.0.0.1:0" });
+            other.MapPost("/api/assets/post", () => list);
+            other.StartAsync().Wait();
+            try
+            {
+                WebRequest.DefaultWebProxy = new WebProxy(other.Urls.First());
+                Sync();
+                Assert.Empty(Rows());
+                list = "<html>Service Unavailable</html>";
+                Sync();
+            }
+            finally
+            {
+                other.DisposeAsync().AsTask().Wait();
+            }
+        }
+
         //=========================================================================//
         /// <summary>
         /// A start of the app on the same data path, with the splash's sync run from a frame (so
