@@ -183,7 +183,13 @@ namespace LandeRa.Unity.UIFramework.Core.Base
             {
                 WWW request = new WWW(Path.Combine(Application.streamingAssetsPath, SqliteDA.DATABASE_FILE));
                 yield return request;
-                // The result is written without checking the request for an error.
+                // On a failed request the error is logged and InitApplication is never called, as
+                // on a failed copy below.
+                if (!string.IsNullOrEmpty(request.error))
+                {
+                    LogError(request.error);
+                    yield break;
+                }
                 File.WriteAllBytes(SqliteDA.DATA_SOURCE, request.bytes);
                 IsDatabaseLoaded = true;
                 InitApplication();
