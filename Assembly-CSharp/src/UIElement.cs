@@ -1,6 +1,7 @@
 /// <summary>
-/// The other part of UIElement; its Draw is declared in UIElement.2.cs.
+/// Contract for anything on the screen that can render itself.
 /// </summary>
-public partial interface UIElement
+public interface UIElement
 {
+    void Draw();
 }
