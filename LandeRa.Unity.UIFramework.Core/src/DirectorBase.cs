@@ -181,7 +181,7 @@ namespace LandeRa.Unity.UIFramework.Core.Base
             // are loaded through WWW instead.
             if (databaseFile.Contains(MOBILE_PATH))
             {
-                WWW request = new WWW(Path.Combine(Application.streamingAssetsPath, SqliteDA.DATABASE_FILE));
+                WWW request = new WWW(databaseFile);
                 yield return request;
                 // On a failed request the error is logged and InitApplication is never called, as
                 // on a failed copy below.
@@ -200,7 +200,7 @@ namespace LandeRa.Unity.UIFramework.Core.Base
                 {
                     // File.Copy throws if the target exists, which the deletion in Start prevents;
                     // on failure the error is logged and InitApplication is never called.
-                    File.Copy(Path.Combine(Application.streamingAssetsPath, SqliteDA.DATABASE_FILE), SqliteDA.DATA_SOURCE);
+                    File.Copy(databaseFile, SqliteDA.DATA_SOURCE);
                     IsDatabaseLoaded = true;
                     InitApplication();
                 }
@@ -261,7 +261,7 @@ namespace LandeRa.Unity.UIFramework.Core.Base
                 INavigation navi = item as INavigation;
                 if (navi != null)
                 {
-                    navigation = item as INavigation;
+                    navigation = navi;
                     break;
                 }
             }
@@ -294,10 +294,10 @@ namespace LandeRa.Unity.UIFramework.Core.Base
                 // offset that depends on whether the navigation bar is shown; depth comes from the
                 // visible width. The x and z axes are crossed, which is why elements marked
                 // FixRotationAndScale swap x and z below.
-                localScale = new Vector3(Mathf.Abs((_v3TopRight.y - _v3BottomLeft.y) / VIEW_SCALE) - (!view.ShouldShowNavigation ? VIEW_X_SCALE_WITH_OUT_NAVIGATION_OFFSET : VIEW_X_SCALE_WITH_NAVIGATION_OFFSET), VIEW_Y_SCALE, Mathf.Abs(_v3TopRight.x - _v3BottomLeft.x) / VIEW_SCALE);
+                localScale = new Vector3(Mathf.Abs((_v3TopRight.y - _v3BottomLeft.y) / VIEW_SCALE) - (view.ShouldShowNavigation ? VIEW_X_SCALE_WITH_NAVIGATION_OFFSET : VIEW_X_SCALE_WITH_OUT_NAVIGATION_OFFSET), VIEW_Y_SCALE, Mathf.Abs(_v3TopRight.x - _v3BottomLeft.x) / VIEW_SCALE);
                 // Only the view with Ordinal 0 sits at panel distance; every other view is placed
                 // at -1 in local z.
-                newPosition = new Vector3(0, !view.ShouldShowNavigation?VIEW_Y_POS_WITHOUT_NAVIGATION:VIEW_Y_POS_WITH_NAVIGATION, view.Ordinal != 0 ? -1 : CAMERA_DISTANCE_FROM_PANEL);
+                newPosition = new Vector3(0, view.ShouldShowNavigation ? VIEW_Y_POS_WITH_NAVIGATION : VIEW_Y_POS_WITHOUT_NAVIGATION, view.Ordinal == 0 ? CAMERA_DISTANCE_FROM_PANEL : -1);
             }
             else
             {
@@ -384,44 +384,44 @@ namespace LandeRa.Unity.UIFramework.Core.Base
                 for (int j = 0; j < subSubChilds.Count; j++)
                 {
                     // Parent and position all of the transforms back where they were in the heirarchy
-                    Transform subSubSubChild = subSubChilds[j];
-                    bool subSubSubIsLabel = FindInterfaceObject<ILabel>(subSubSubChild, false) != null;
-                    IElement subElement = FindInterfaceObject<IElement>(subSubSubChild, false);
-                    subSubSubChild.parent = subChildParents[j];
-                    subSubSubChild.localPosition = subSubChildPos[j];
+                    Transform subSubChild = subSubChilds[j];
+                    bool subSubChildIsLabel = FindInterfaceObject<ILabel>(subSubChild, false) != null;
+                    IElement subElement = FindInterfaceObject<IElement>(subSubChild, false);
+                    subSubChild.parent = subChildParents[j];
+                    subSubChild.localPosition = subSubChildPos[j];
 
                     // Only do the flipping for items that are not labels
                     if (subElement != null)
                     {
                         if (subElement.FixRotationAndScale)
                         {
-                            if (!subSubSubIsLabel)
+                            if (!subSubChildIsLabel)
                             {
                                 // Fixes any background in the chain of elements.
-                                if (subSubSubChild.name == TRANSFORM_BACKGROUND) subSubSubChild.localScale = new Vector3(subSubSubChild.localScale.x * ratio, subSubSubChild.localScale.y, subSubSubChild.localScale.z);
+                                if (subSubChild.name == TRANSFORM_BACKGROUND) subSubChild.localScale = new Vector3(subSubChild.localScale.x * ratio, subSubChild.localScale.y, subSubChild.localScale.z);
 
                                 // Rotation is reset for anything that is not a group, and for a
                                 // group only when it is actually rotated.
-                                bool requiresRotationReset = FindInterfaceObject<IGroup>(subSubSubChild, false) == null || subSubSubChild.localRotation.eulerAngles != Vector3.zero;
-                                IGroup groupParent = FindInterfaceObject<IGroup>(subSubSubChild, true);
-                                bool appliesScaleReset = FindInterfaceObject<IDialog>(subSubSubChild, false) == null;
+                                bool requiresRotationReset = FindInterfaceObject<IGroup>(subSubChild, false) == null || subSubChild.localRotation.eulerAngles != Vector3.zero;
+                                IGroup groupParent = FindInterfaceObject<IGroup>(subSubChild, true);
+                                bool appliesScaleReset = FindInterfaceObject<IDialog>(subSubChild, false) == null;
                                 // The background of the enclosing group is left unswapped, like
                                 // dialogs.
-                                if (groupParent != null) appliesScaleReset = appliesScaleReset && groupParent.BackgroundTransform != subSubSubChild;
+                                if (groupParent != null) appliesScaleReset = appliesScaleReset && groupParent.BackgroundTransform != subSubChild;
                                 if (appliesScaleReset)
                                 {
-                                    subSubSubChild.localScale = new Vector3(subSubSubChild.localScale.z, subSubSubChild.localScale.y, subSubSubChild.localScale.x);
+                                    subSubChild.localScale = new Vector3(subSubChild.localScale.z, subSubChild.localScale.y, subSubChild.localScale.x);
                                 }
 
-                                if (requiresRotationReset) subSubSubChild.localRotation = Quaternion.Euler(Vector3.zero);
+                                if (requiresRotationReset) subSubChild.localRotation = Quaternion.Euler(Vector3.zero);
                             }
                             else // Else the element is a label.
                             {
-								subSubSubChild.localScale = new Vector3(subSubSubChild.localScale.x*ratio, subSubSubChild.localScale.y * ratio, subSubSubChild.localScale.z * ratio);
+								subSubChild.localScale = new Vector3(subSubChild.localScale.x*ratio, subSubChild.localScale.y * ratio, subSubChild.localScale.z * ratio);
                             }
                         }
                         // Do the layout options for each subsubsubchild as well
-                        UpdateWithElementOptions(subSubSubChild, subElement.LayoutOptions);
+                        UpdateWithElementOptions(subSubChild, subElement.LayoutOptions);
                     }
                 }
             }
