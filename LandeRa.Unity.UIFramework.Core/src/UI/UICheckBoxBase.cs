@@ -1,7 +1,7 @@
 namespace LandeRa.Unity.UIFramework.UI
 {
     /// <summary>
-    /// Base of UICheckBox, which adds nothing; nothing calls either, so it has no members.
+    /// Base of UICheckBox, which adds nothing; it has no members.
     /// </summary>
     public class UICheckBoxBase : UIToggleButtonBase
     {

@@ -5,7 +5,7 @@ using LandeRa.Unity.UIFramework.Core.Base;
 namespace LandeRa.Unity.UIFramework.UI
 {
     /// <summary>
-    /// Base of UIDropDown, which adds nothing; nothing calls either, so it has no members.
+    /// Base of UIDropDown, which adds nothing; it has no members.
     /// </summary>
     public class UIDropDownBase : UIBaseObj
     {

@@ -1,7 +1,7 @@
 namespace LandeRa.Unity.UIFramework.UI
 {
     /// <summary>
-    /// Base of UITextBox, which adds nothing; nothing calls either, so it has no members.
+    /// Base of UITextBox, which adds nothing; it has no members.
     /// </summary>
     public class UITextBoxBase : UILabelBase
     {
