@@ -69,17 +69,17 @@ namespace LandeRa.Unity.UIFramework.UI
             _scrolled = 0;
         }
 
-        public void StartDrag(Vector2 delta)
+        public void StartDrag(Vector2 position)
         {
-            _lastDragPosition = delta;
+            _lastDragPosition = position;
         }
-        public void Drag(Vector2 delta)
+        public void Drag(Vector2 position)
         {
             if (_items.Count == 0) return;
             bool horizontal = IsHorizontal;
             // The pointer's move along the list's direction (right, or down).
-            float moved = horizontal ? delta.x - _lastDragPosition.x : _lastDragPosition.y - delta.y;
-            _lastDragPosition = delta;
+            float moved = horizontal ? position.x - _lastDragPosition.x : _lastDragPosition.y - position.y;
+            _lastDragPosition = position;
 
             Vector3 itemSize = _items[0].renderer.bounds.size;
             Vector3 ownSize = renderer.bounds.size;
@@ -94,9 +94,9 @@ namespace LandeRa.Unity.UIFramework.UI
                 item.position = item.position + offset;
             }
         }
-        public void EndDrag(Vector2 delta)
+        public void EndDrag(Vector2 position)
         {
-            Drag(delta);
+            Drag(position);
         }
     }
 }

@@ -24,17 +24,17 @@ namespace LandeRa.Unity.UIFramework.UI
 
         public float Value { get; private set; }
 
-        public void StartDrag(Vector2 delta)
+        public void StartDrag(Vector2 position)
         {
-            SetValueAt(delta);
+            SetValueAt(position);
         }
-        public void Drag(Vector2 delta)
+        public void Drag(Vector2 position)
         {
-            SetValueAt(delta);
+            SetValueAt(position);
         }
-        public void EndDrag(Vector2 delta)
+        public void EndDrag(Vector2 position)
         {
-            SetValueAt(delta);
+            SetValueAt(position);
         }
 
         private void SetValueAt(Vector2 pos)

@@ -29,15 +29,15 @@ namespace Assets.Code
         }
         #endregion
         #region IDraggable Members
-        public void StartDrag(Vector2 delta)
+        public void StartDrag(Vector2 position)
         {
 
         }
-        public void Drag(Vector2 delta)
+        public void Drag(Vector2 position)
         {
 
         }
-        public void EndDrag(Vector2 delta)
+        public void EndDrag(Vector2 position)
         {
 
         }

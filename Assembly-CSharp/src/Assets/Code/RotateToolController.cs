@@ -70,14 +70,14 @@ namespace Assets.Code
             _lineRenderer.SetPosition(1, new Vector3(_center.position.x, _center.position.y, _center.position.z));
         }
 
-        public void StartDrag(Vector2 delta)
+        public void StartDrag(Vector2 position)
         {
         }
 
-        public void Drag(Vector2 delta)
+        public void Drag(Vector2 position)
         {
             // The drag input is a world x/y; the handle's own z is kept.
-            Vector3 d = new Vector3(delta.x, delta.y, transform.position.z);
+            Vector3 d = new Vector3(position.x, position.y, transform.position.z);
             Vector3 center_Screen = _root.Camera.WorldToScreenPoint(_center.position);
             Vector3 p = _root.Camera.WorldToScreenPoint(d);
             // Angle points from the center toward the pointer; subtracting PI flips the
@@ -95,7 +95,7 @@ namespace Assets.Code
             _container.UpdateRotation(angle);
         }
 
-        public void EndDrag(Vector2 delta)
+        public void EndDrag(Vector2 position)
         {
 
         }

@@ -28,13 +28,13 @@ namespace Assets.Code
             _groupDrag = FindInterfaceObject<IToolboxDraggable>(this.transform, true);
         }
 
-        public void StartDrag(Vector2 delta)
+        public void StartDrag(Vector2 position)
         {
         }
 
-        public void Drag(Vector2 delta)
+        public void Drag(Vector2 position)
         {
-            Vector3 pos = new Vector3(delta.x, delta.y, transform.position.z);
+            Vector3 pos = new Vector3(position.x, position.y, transform.position.z);
 
             // An expanded toolbox gets a higher floor so it stays within the upper area.
             float yMin = _groupDrag.IsExpanded ? Y_MIN_EXPANDED : Y_MIN;
@@ -45,7 +45,7 @@ namespace Assets.Code
             transform.position = pos;
         }
 
-        public void EndDrag(Vector2 delta)
+        public void EndDrag(Vector2 position)
         {
             // Position is only reported on release, not during the drag.
             _groupDrag.UpdateDraggablePosition(this.transform.position);

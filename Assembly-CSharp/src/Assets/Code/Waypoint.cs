@@ -75,14 +75,14 @@ namespace Assets.Code
             _lineCollider.size = new Vector3(0, 10, length * 50);
         }
 
-        public void StartDrag(Vector2 delta)
+        public void StartDrag(Vector2 position)
         {
             this._originalPosition = this.transform.position;
         }
 
-        public void Drag(Vector2 delta)
+        public void Drag(Vector2 position)
         {
-            Vector3 newPosition = new Vector3(delta.x, delta.y, transform.position.z);
+            Vector3 newPosition = new Vector3(position.x, position.y, transform.position.z);
 
             // check boundaries
             if (newPosition.x > ParentController.WorkingAreaBoundaries.width && newPosition.x < ParentController.WorkingAreaBoundaries.height
@@ -97,14 +97,14 @@ namespace Assets.Code
             }
         }
 
-        public void EndDrag(Vector2 delta)
+        public void EndDrag(Vector2 position)
         {
             if (ParentController != null)
             {
                 // dont count small movements as valid drag...treated as a click!
                 if (this.IsStart && Vector3.Distance(_originalPosition, transform.position) < .1F && transform.childCount == 1)
                 {
-                    (ParentController.OutlineController as IClickable).Click(delta);
+                    (ParentController.OutlineController as IClickable).Click(position);
                 }
                 else //end drag
                 {

@@ -9,8 +9,8 @@ namespace LandeRa.Unity.UIFramework.UI.Interfaces
     /// </summary>
     public interface IDraggable
     {
-        void StartDrag(Vector2 delta);
-        void Drag(Vector2 delta);
-        void EndDrag(Vector2 delta);
+        void StartDrag(Vector2 position);
+        void Drag(Vector2 position);
+        void EndDrag(Vector2 position);
     }
 }
