@@ -10,7 +10,7 @@ namespace BelveRo.DataAccess
 		/// Each setting is one row keyed by Description; the key is formatted into the text
 		/// unescaped, so it must be one of the constants below.
 		/// </summary>
-		const string QUERY_GET_QUERY = "select value from Settings where Description = '{0}';";
+		const string QUERY_GET_SETTING = "select value from Settings where Description = '{0}';";
 		const string UPDATE_COMMAND = "update Settings set Value = '{0}' where Description = '{1}'";
 
 		const string FIELD_SHOW_HINT = "ShowHints";
@@ -74,7 +74,7 @@ namespace BelveRo.DataAccess
 		
 		private string CreateQuery(string field)
 		{
-			return string.Format(QUERY_GET_QUERY, field);	
+			return string.Format(QUERY_GET_SETTING, field);	
 		}
 	}
 }

@@ -153,7 +153,7 @@ namespace BelveRo.ViewModels
                                                                                         var product = currentProducts.FirstOrDefault(y => y.ProductName == x.ProductName);
                                                                                         // If null, then we want product from service
                                                                                         if (product != null)
-                                                                                            if (!(x.ModifiedDate.Date > product.ModifiedDate.Date))
+                                                                                            if (x.ModifiedDate.Date <= product.ModifiedDate.Date)
                                                                                                 return;
 
                                                                                         updateProducts.Add(x);
@@ -165,7 +165,6 @@ namespace BelveRo.ViewModels
                                                         _totalDownloadIndex = updateProducts.Count;
                                                         updateProducts.ForEach(x =>
                                                                                     {
-                                                                                        var productToAdd = x;
                                                                                         using (WebClient textureWebClient = new WebClient())
                                                                                         {
                                                                                             textureWebClient.DownloadDataCompleted += (s, ev) =>
@@ -174,8 +173,8 @@ namespace BelveRo.ViewModels
                                                                                                                                                 if (!ev.Cancelled && ev.Error == null)
                                                                                                                                                 {
                                                                                                                                                     File.WriteAllBytes(texturePath + x.Texture, ev.Result);
-                                                                                                                                                    currentProducts.FindAll(y => y.ProductName == productToAdd.ProductName).ForEach(y => productDA.RemoveProduct(y.ProductID));
-                                                                                                                                                    productDA.AddProduct(productToAdd.ProductName, productToAdd.ProductTypeID, productToAdd.Texture, productToAdd.Ordinal, productToAdd.ModifiedDate);
+                                                                                                                                                    currentProducts.FindAll(y => y.ProductName == x.ProductName).ForEach(y => productDA.RemoveProduct(y.ProductID));
+                                                                                                                                                    productDA.AddProduct(x.ProductName, x.ProductTypeID, x.Texture, x.Ordinal, x.ModifiedDate);
                                                                                                                                                 }
 
                                                                                                                                                 _currentDownloadIndex++;
