@@ -20,7 +20,7 @@ namespace Assets.Code
 	{
 	    private const string DIALOG_OUTLINE = "DialogOutline";
         private const string TAKEN_PICTURE_BUFFER = "TakenPictureBuffer";
-	    private const string BUTTON_REDO = "btnUndo";
+	    private const string BUTTON_UNDO = "btnUndo";
 	    private const string BUTTON_CLEAR_ALL = "btnClearAll";
 	    private const string BUTTON_DONE = "btnDone";
 	    private const string BUTTON_ADD_AREA = "btnAddNewArea";
@@ -77,8 +77,7 @@ namespace Assets.Code
             _btnAddPoint = ToggleButton[BUTTON_ADD_POINT];
            _btnDone = Button[BUTTON_DONE];
 
-            // Despite the constant's name, this button undoes the last history entry.
-            Button[BUTTON_REDO].OnClick = ()=>{
+            Button[BUTTON_UNDO].OnClick = ()=>{
                 UndoLastHistoryItem();
             };
 
@@ -196,31 +195,31 @@ namespace Assets.Code
         {
             Transform bottomBar = transform.Find(TRANSFORM_BOTTOMBAR);
 
-            // Left
+            // Top
             var root = FindInterfaceObject<IRoot>(transform, true);
-            var leftLocation = root.Camera.WorldToScreenPoint(transform.position);
-            leftLocation = root.Camera.ScreenToWorldPoint(leftLocation);
-            leftLocation.y = leftLocation.y + (renderer.bounds.size.y/2);
+            var topEdge = root.Camera.WorldToScreenPoint(transform.position);
+            topEdge = root.Camera.ScreenToWorldPoint(topEdge);
+            topEdge.y = topEdge.y + (renderer.bounds.size.y/2);
 
             // Bottom
-            var bottomLocation = root.Camera.WorldToScreenPoint(bottomBar.position);
-            bottomLocation = root.Camera.ScreenToWorldPoint(bottomLocation);
-            bottomLocation.y = bottomLocation.y + (bottomBar.renderer.bounds.size.y/2);
+            var bottomEdge = root.Camera.WorldToScreenPoint(bottomBar.position);
+            bottomEdge = root.Camera.ScreenToWorldPoint(bottomEdge);
+            bottomEdge.y = bottomEdge.y + (bottomBar.renderer.bounds.size.y/2);
+
+            // Left
+            var leftEdge = root.Camera.WorldToScreenPoint(transform.position);
+            leftEdge = root.Camera.ScreenToWorldPoint(leftEdge);
+            leftEdge.x = leftEdge.x - (renderer.bounds.size.x/2);
 
             // Right
-            var rightLocation = root.Camera.WorldToScreenPoint(transform.position);
-            rightLocation = root.Camera.ScreenToWorldPoint(rightLocation);
-            rightLocation.x = rightLocation.x - (renderer.bounds.size.x/2);
+            var rightEdge = root.Camera.WorldToScreenPoint(transform.position);
+            rightEdge = root.Camera.ScreenToWorldPoint(rightEdge);
+            rightEdge.x = rightEdge.x + (renderer.bounds.size.x/2);
 
-            // Top
-            var topLocation = root.Camera.WorldToScreenPoint(transform.position);
-            topLocation = root.Camera.ScreenToWorldPoint(topLocation);
-            topLocation.x = topLocation.x + (renderer.bounds.size.x/2);
-
-            // The Rect fields are used as plain slots, not as position and size: x is the top y, y
-            // is the bottom bar's top y, width is the left x, height is the right x. The check in
+            // The Rect fields are used as plain slots, not as position and size: x is the top edge,
+            // y the bottom bar's top edge, width the left edge, height the right edge. The check in
             // AddNewObject reads them the same way.
-            _workingAreaBoundaries = new Rect(leftLocation.y, bottomLocation.y, rightLocation.x, topLocation.x);
+            _workingAreaBoundaries = new Rect(topEdge.y, bottomEdge.y, leftEdge.x, rightEdge.x);
         }
 
         private void DeletePreviouslyCreatedOutlines() 
