@@ -69,7 +69,7 @@ namespace Assets.Code
         private const string SCREENSHOT_SHARE_BODY = "Get the BelveRo Flooring App Now:  http://www.belvero.example/app";
         #endregion
 
-        private const float BUTTON_TOOLBOX_MAX_EXPANDED_HEIGHT = 1.00283f;
+        private const float TOOLBOX_MIN_EXPANDED_HEIGHT = 1.00283f;
 
         private BelveRo.ViewModels.ProductFillViewModel _viewModel;
 
@@ -302,9 +302,9 @@ namespace Assets.Code
                     {
                         // Expanding the toolbox raises it to at least this height so the opened
                         // elements stay on screen; a toolbox already higher is left where it is.
-                        if (_toolboxDragArea.transform.position.y < BUTTON_TOOLBOX_MAX_EXPANDED_HEIGHT)
+                        if (_toolboxDragArea.transform.position.y < TOOLBOX_MIN_EXPANDED_HEIGHT)
                         {
-                            _toolboxDragArea.transform.position = new Vector3(_toolboxDragArea.transform.position.x, BUTTON_TOOLBOX_MAX_EXPANDED_HEIGHT, _toolboxDragArea.transform.position.z);
+                            _toolboxDragArea.transform.position = new Vector3(_toolboxDragArea.transform.position.x, TOOLBOX_MIN_EXPANDED_HEIGHT, _toolboxDragArea.transform.position.z);
                         }
                     }
                 };
@@ -500,22 +500,22 @@ namespace Assets.Code
 
             var rootObj = FindInterfaceObject<IRoot>(transform, true);
 
-            Vector3 prodTypeInScreenSpace = rootObj.Camera.WorldToScreenPoint(productType.transform.position);
-            prodTypeInScreenSpace = rootObj.Camera.ScreenToWorldPoint(prodTypeInScreenSpace);
-            prodTypeInScreenSpace.y -= productType.renderer.bounds.size.y / 2;
+            Vector3 prodTypeBottomEdge = rootObj.Camera.WorldToScreenPoint(productType.transform.position);
+            prodTypeBottomEdge = rootObj.Camera.ScreenToWorldPoint(prodTypeBottomEdge);
+            prodTypeBottomEdge.y -= productType.renderer.bounds.size.y / 2;
 
             // Margins are measured in screen pixels from the top, because Screen.height minus a
             // screen y flips Unity's bottom-up y axis. The top margin is the bottom edge of the
             // product type bar, found by moving half the bar's height down in world space.
-            _topMargin = Mathf.CeilToInt(Screen.height - Mathf.CeilToInt(rootObj.Camera.WorldToScreenPoint(prodTypeInScreenSpace).y));
+            _topMargin = Mathf.CeilToInt(Screen.height - Mathf.CeilToInt(rootObj.Camera.WorldToScreenPoint(prodTypeBottomEdge).y));
             
-            Vector3 prodScrollInScreenSpace = rootObj.Camera.WorldToScreenPoint(productScroll.position);
-            prodScrollInScreenSpace = rootObj.Camera.ScreenToWorldPoint(prodScrollInScreenSpace);
-            prodScrollInScreenSpace.y += productScroll.renderer.bounds.size.y / 2;
+            Vector3 prodScrollTopEdge = rootObj.Camera.WorldToScreenPoint(productScroll.position);
+            prodScrollTopEdge = rootObj.Camera.ScreenToWorldPoint(prodScrollTopEdge);
+            prodScrollTopEdge.y += productScroll.renderer.bounds.size.y / 2;
 
             // The bottom margin is the top edge of the product texture scroller, found the same
             // way; the rect between the two margins is the visible room photo.
-            _bottomMargin = Mathf.CeilToInt(Screen.height - Mathf.CeilToInt(rootObj.Camera.WorldToScreenPoint(prodScrollInScreenSpace).y));
+            _bottomMargin = Mathf.CeilToInt(Screen.height - Mathf.CeilToInt(rootObj.Camera.WorldToScreenPoint(prodScrollTopEdge).y));
 
             // Rect height is bottom minus top margin; if the scroller sits above the type bar on
             // screen this is negative. Example: top 120, bottom 900 gives a rect from y 120, 780
