@@ -106,7 +106,7 @@ namespace Assets.Code
             _btnMenu = base.Button[BelveRoNavigation.BUTTON_ANDROID_MENU];
             
             // Setup the menu click event
-            this._btnMenu.OnClick += new Action(() =>
+            this._btnMenu.OnClick += () =>
             {
                 string currentView = GetCurrentViewName();
                 // Menu button toggles: on the main menu dialog it goes back, elsewhere it opens
@@ -120,20 +120,20 @@ namespace Assets.Code
                     // go to the main menu
                     BelveRoDirector.Navigation.GoToView(BelveRoNavigation.DIALOG_MAIN_MENU, true, BelveRoDirector.Navigation.CurrentView.Model);
                 }
-            });
+            };
 
             // Setup the navigation back event, replacing UINavigation's so one press steps back once
-            this._btnBack.OnClick = new Action(() =>
+            this._btnBack.OnClick = () =>
             {
                 BelveRoDirector.Navigation.PreviousView(null);
-            });
+            };
 
             // Setup the info area click event
-            this.Button[BelveRoNavigation.BUTTON_INFO_AREA].OnClick += new Action(() =>
+            this.Button[BelveRoNavigation.BUTTON_INFO_AREA].OnClick += () =>
             {
                 if (InfoAreaClickAction != null)
                     InfoAreaClickAction();
-            });
+            };
         }
         
         /// <summary>
@@ -257,10 +257,10 @@ namespace Assets.Code
         {
             string currentView = BelveRoDirector.Navigation.CurrentView.ViewTransformName;
 
-            int whitespace = BelveRoDirector.Navigation.CurrentView.ViewTransformName.IndexOf(' ');
-            if (whitespace > -1)
+            int spaceIndex = BelveRoDirector.Navigation.CurrentView.ViewTransformName.IndexOf(' ');
+            if (spaceIndex > -1)
             {
-                currentView = BelveRoDirector.Navigation.CurrentView.ViewTransformName.Substring(0, whitespace).Trim();
+                currentView = BelveRoDirector.Navigation.CurrentView.ViewTransformName.Substring(0, spaceIndex).Trim();
             }
 
             return currentView;

@@ -24,18 +24,18 @@ namespace Assets.Code
             base.Start();
 
             // set onclick events
-            base.ToggleButton[TOGGLEBUTTON_HELPFUL_HINTS].OnClick = new System.Action(() => 
+            base.ToggleButton[TOGGLEBUTTON_HELPFUL_HINTS].OnClick = () => 
             {
                 _viewModel.SetShowHints(base.ToggleButton[TOGGLEBUTTON_HELPFUL_HINTS].Toggled);
-            });
-            base.ToggleButton[TOGGLEBUTTON_MAIN_MENU].OnClick = new System.Action(() => 
+            };
+            base.ToggleButton[TOGGLEBUTTON_MAIN_MENU].OnClick = () => 
             {
                 _viewModel.SetShowMenuOnStart(base.ToggleButton[TOGGLEBUTTON_MAIN_MENU].Toggled);
-            });
-            base.ToggleButton[TOGGLEBUTTON_WELCOME_SCREEN].OnClick = new System.Action(() => 
+            };
+            base.ToggleButton[TOGGLEBUTTON_WELCOME_SCREEN].OnClick = () => 
             {
                 _viewModel.SetWelcomeScreen(base.ToggleButton[TOGGLEBUTTON_WELCOME_SCREEN].Toggled);
-            });
+            };
         }
         public override void OnViewLoading()
         {

@@ -21,12 +21,12 @@ namespace Assets.Code
 
             var button = Button[BUTTON_LETS_GET_STARTED];
 
-            // Delegate.Combine appends to any handlers already on the button instead of replacing
-            // them. The click opens the camera view with a fresh view model.
-            button.OnClick = (Action)Delegate.Combine(button.OnClick, new Action(() =>
+            // The click is added to any handlers already on the button and opens the camera view
+            // with a fresh view model.
+            button.OnClick += () =>
                 {
                     BelveRoDirector.Navigation.GoToView(STEP_ONE, true, new CameraViewModel());
-                }));
+                };
         }
     }
 }
