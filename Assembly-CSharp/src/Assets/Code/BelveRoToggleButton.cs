@@ -11,12 +11,12 @@ namespace Assets.Code
 
         public override void SetToggledOnClick()
         {
-            foreach (var id in this.transform.parent.GetComponentsInChildren<BelveRoToggleButton>())
+            foreach (var sibling in this.transform.parent.GetComponentsInChildren<BelveRoToggleButton>())
             {
                 // Compared by transform so the clicked button is skipped and stays on.
-                if (id.transform != this.transform)
+                if (sibling.transform != this.transform)
                 {
-                    id.Toggled = false;
+                    sibling.Toggled = false;
                 }
             }
 

@@ -153,14 +153,14 @@ namespace Assets.Code
 
             // Lets find items to build our screenshot viewport
             var root = FindInterfaceObject<IRoot>(transform, true);
-            var screenPosRect = root.Camera.WorldToScreenPoint(transform.position);
-            var navBarRect = root.Camera.WorldToScreenPoint(BelveRoDirector.Navigation.transform.position);
+            var viewScreenPos = root.Camera.WorldToScreenPoint(transform.position);
+            var navBarScreenPos = root.Camera.WorldToScreenPoint(BelveRoDirector.Navigation.transform.position);
 
             // The rectangle is derived from this view's screen position. Doubling its centre gives
             // the width and height, and the y origin is half the gap from the nav bar's screen y
             // to the top. Example: on a 1000 px screen with the nav bar at y 900, y = 1000 - 900 -
             // 50 = 50.
-            var screenShotRect = new Rect(0, Screen.height - navBarRect.y - (Screen.height - navBarRect.y)/2, screenPosRect.x *2, screenPosRect.y * 1.99f);
+            var screenShotRect = new Rect(0, Screen.height - navBarScreenPos.y - (Screen.height - navBarScreenPos.y)/2, viewScreenPos.x *2, viewScreenPos.y * 1.99f);
 
             // Now lets create a texture
             _viewModel.TextureBuffer = new Texture2D(Mathf.CeilToInt(screenShotRect.width), 

@@ -77,16 +77,16 @@ namespace Assets.Code
         public void Drag(Vector2 position)
         {
             // The drag input is a world x/y; the handle's own z is kept.
-            Vector3 d = new Vector3(position.x, position.y, transform.position.z);
-            Vector3 center_Screen = _root.Camera.WorldToScreenPoint(_center.position);
-            Vector3 p = _root.Camera.WorldToScreenPoint(d);
+            Vector3 pointerWorld = new Vector3(position.x, position.y, transform.position.z);
+            Vector3 centerScreen = _root.Camera.WorldToScreenPoint(_center.position);
+            Vector3 pointerScreen = _root.Camera.WorldToScreenPoint(pointerWorld);
             // Angle points from the center toward the pointer; subtracting PI flips the
             // center-minus-pointer direction.
-            float angle = Mathf.Atan2(center_Screen.y - p.y, center_Screen.x - p.x) - Mathf.PI;
-            float x = (float)(_initialDistance * Mathf.Cos(angle) + center_Screen.x);
-            float y = (float)(_initialDistance * Mathf.Sin(angle) + center_Screen.y);
+            float angle = Mathf.Atan2(centerScreen.y - pointerScreen.y, centerScreen.x - pointerScreen.x) - Mathf.PI;
+            float x = _initialDistance * Mathf.Cos(angle) + centerScreen.x;
+            float y = _initialDistance * Mathf.Sin(angle) + centerScreen.y;
 
-            var newPosition = new Vector3(x, y, p.z);
+            var newPosition = new Vector3(x, y, pointerScreen.z);
             transform.position = this._root.Camera.ScreenToWorldPoint(newPosition);
 
             // clockwise to degrees
