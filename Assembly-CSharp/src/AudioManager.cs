@@ -8,7 +8,7 @@ using System.Linq;
 public static class AudioManager
 {
     #region Private Consts
-    private static string AUDIO_CLIP_NAME_FORMAT = "Audio-{0}";
+    private static string AUDIO_OBJECT_NAME_FORMAT = "Audio-{0}";
     #endregion
 
     #region Private Vars
@@ -134,7 +134,7 @@ public static class AudioManager
     {
         if (audioObject == null)
         {
-            var newSound = new GameObject(string.Format(AUDIO_CLIP_NAME_FORMAT, _audioSources.Count));
+            var newSound = new GameObject(string.Format(AUDIO_OBJECT_NAME_FORMAT, _audioSources.Count));
             var newSource = newSound.AddComponent<AudioSource>();
 
             newSource.minDistance = _minDistance;
@@ -185,11 +185,6 @@ public static class AudioManager
             if (freeSource == null)
             {
                 freeSource = _audioSources.FirstOrDefault(x => (!x.audio.isPlaying));
-            }
-
-            if (freeSource == null)
-            {
-                freeSource = null;
             }
 
             CreateNewAudioObject(source, freeSource);
