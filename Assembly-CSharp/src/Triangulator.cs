@@ -94,9 +94,9 @@ public class Triangulator
         int q = n - 1;
         for (int p = 0; p < n; q = p++)
         {
-            Vector2 pval = m_points[q];
-            Vector2 qval = m_points[p];
-            A += pval.x * qval.y - qval.x * pval.y;
+            Vector2 qval = m_points[q];
+            Vector2 pval = m_points[p];
+            A += qval.x * pval.y - pval.x * qval.y;
         }
         return (A * 0.5f);
     }
