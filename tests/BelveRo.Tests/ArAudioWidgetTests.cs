@@ -16,7 +16,7 @@ namespace BelveRo.Tests
 {
     /// <summary>
     /// The AR behaviours, AudioManager, the IMGUI widgets, SceneViewManager and the smaller
-    /// framework pieces (issue 8).
+    /// framework pieces.
     /// </summary>
     public class ArAudioWidgetTests
     {

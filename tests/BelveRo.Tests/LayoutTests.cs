@@ -7,7 +7,7 @@ using UI = LandeRa.Unity.Application.UI;
 namespace BelveRo.Tests
 {
     /// <summary>
-    /// Job 17: the layout DirectorBase.RegisterView gives a view's elements when it registers.
+    /// The layout DirectorBase.RegisterView gives a view's elements when it registers.
     /// </summary>
     public class LayoutTests
     {

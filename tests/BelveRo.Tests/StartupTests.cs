@@ -7,7 +7,7 @@ using Xunit;
 namespace BelveRo.Tests
 {
     /// <summary>
-    /// Job 2: the start of the app on a fresh install.
+    /// The start of the app on a fresh install.
     /// </summary>
     public class StartupTests
     {
